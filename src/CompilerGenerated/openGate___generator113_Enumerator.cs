@@ -1,0 +1,63 @@
+using System;
+using UnityEngine;
+
+namespace CompilerGenerated
+{
+	[Serializable]
+	internal class openGate___generator113_Enumerator : Boo.Lang.AbstractGeneratorEnumerator, System.Collections.IEnumerator
+	{
+		protected float _gateY;
+		
+		protected Vector3 _gatePosition;
+		
+		protected Level7_Lever _self;
+		
+		public openGate___generator113_Enumerator(Level7_Lever self_)
+		{
+			_self = self_;
+		}
+		
+        /// <summary>
+        /// While lever is false, this raises the gate toward y 21 one frame at a time and stops
+        /// once it passes 20. It then sets lever and triggerOK to true.
+        /// </summary>
+        public override bool MoveNext()
+		{
+			switch (_state)
+			{
+			case 1:
+				break;
+			case 2:
+				return false;
+			default:
+				new WaitForSeconds(1);
+				_self.audio.clip = _self.gateSound;
+				break;
+			}
+			if (_self.gate.transform.position.y < 20 && !_self.___lever())
+			{
+				// The gate sound starts only when sound effects are allowed and it is not already
+				// playing.
+				if (!_self.audio.isPlaying && GameManager.instance.can_sfx())
+				{
+					_self.audio.Play();
+				}
+				_gateY = Mathf.Lerp(_self.gate.transform.position.y, 21, Time.deltaTime * 2);
+				_gatePosition = _self.gate.transform.position;
+				_gatePosition.y = _gateY;
+				_self.gate.transform.position = _gatePosition;
+				return Yield(1, null);
+			}
+			if (_self.audio.isPlaying)
+			{
+				_self.audio.Stop();
+			}
+			new WaitForSeconds(6);
+			// Setting lever to true makes closeGate's loop condition hold on the next use.
+			_self.___lever(true);
+			_self.___triggerOK(true);
+			Yield(2, null);
+			return false;
+		}
+	}
+}

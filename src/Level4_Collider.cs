@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public	class Level4_Collider : UnityEngine.MonoBehaviour
+{
+	public	Level4_Paddles padd;
+	
+	public void OnCollisionEnter(UnityEngine.Collision collision)
+	{
+		// Fires only once for each paddle trigger, because the flag is cleared afterwards.
+		if (padd.paddles)
+		{
+			int punch = -20;
+			// The velocity of the hit object's root rigidbody is set to -20 on z, and then to 10
+			// on y, keeping x.
+			UnityEngine.Vector3 var = collision.transform.root.rigidbody.velocity;
+			var.z = punch;
+			collision.transform.root.rigidbody.velocity = var;
+			int up = 10;
+			UnityEngine.Vector3 vary = collision.transform.root.rigidbody.velocity;
+			vary.y = up;
+			collision.transform.root.rigidbody.velocity = vary;
+			padd.paddles = false;
+		}
+	}
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class SetupHS : MonoBehaviour {
+	
+	public static object SetUpHS() 
+	{
+		object result = null;
+		
+		if (Application.platform == RuntimePlatform.OSXPlayer || Application.platform == RuntimePlatform.OSXEditor) 
+		{
+			object r = HSQuery.shell("ifconfig", "en0 ether");
+			string[] lines = r.ToString().Split('\n');
+			int index = 99; //out of bounds for an array to muddle results if OS label not found
+			for(int i=0;i<lines.Length;++i)
+			{
+				if (lines[i].IndexOf("ether") > -1)
+				{
+					index = i;
+				}
+			}
+			// If no line contains "ether", index stays 99 and this throws unless the output has at
+			// least 100 lines.
+			string line = lines[index].Trim();
+			string line1 = line.Replace(":","");
+			// Drops the first 6 hex digits after the colons are removed, e.g. "ether
+			// 00:11:22:33:44:55" becomes "ether001122334455", leaving "334455".
+			string m1 = line1.Substring(6);
+			result = m1;
+			
+		}
+		
+		else if (Application.platform == RuntimePlatform.WindowsPlayer)
+		{
+			//for windows it is necessary to save the fullscreen, height and width variables and reapply later because the ipconfig command can alter these
+			bool fullscreen = Screen.fullScreen;
+			int h = Screen.height;
+			int w = Screen.width;
+			object r = HSQuery.shell("ipconfig", "/all");
+			string m2 = r.ToString().Replace(" ","");
+			m2 = m2.Replace("\t","");
+			m2 = m2.Replace(".","");
+			string address = m2;
+			int index = address.IndexOf("PhysicalAddress");
+			// Skips "PhysicalAddress" plus one character, then takes 17 characters such as
+			// "00-11-22-33-44-55", leaving 12 hex digits once dashes go.
+			index = index + 16;
+			address = address.Substring(index,17);
+			address = address.Replace("-","");
+			
+			//last of all
+			if (fullscreen)
+			{
+				Screen.SetResolution(w, h, true);
+			}
+			result = address;
+		}
+		
+		// Null on any platform other than the OS X player, OS X editor and Windows player.
+		return result;
+	}
+	
+	public void Main()
+	{
+		
+	}
+}

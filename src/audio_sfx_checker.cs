@@ -1,0 +1,19 @@
+using UnityEngine;
+
+[System.Serializable()]
+public class audio_sfx_checker : MonoBehaviour {
+	public void Start () {
+		if (GameManager.instance.can_sfx()) {
+			// With sfx on, this starts idle audio and stops playing audio. With sfx off, nothing
+			// changes.
+			if (!audio.isPlaying) {
+				audio.Play();
+			} else if (audio.isPlaying) {
+				audio.Stop();
+			}
+		}
+	}
+
+	public void Main () {
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public	class opt_Mirror : UnityEngine.MonoBehaviour
+{
+	public	UnityEngine.Texture2D item1;
+
+	public	UnityEngine.Texture2D item2;
+
+	public	UnityEngine.GUITexture item_gui;
+
+	public void Start()
+	{
+		int choice = GameManager.opt_mirror;
+		if (choice == 0)
+			item_gui.texture = item1;
+		else if (choice == 1)
+			item_gui.texture = item2;
+	}
+	
+	public void OnMouseUp()
+	{
+		if (this.guiTexture.name == "car_left")
+			GameManager.opt_mirror -= 1;
+		if (this.guiTexture.name == "car_right")
+			GameManager.opt_mirror += 1;
+		// Both bounds wrap, so either arrow flips the value.
+		if (GameManager.opt_mirror < 0)
+			GameManager.opt_mirror = 1;
+		if (GameManager.opt_mirror > 1)
+			GameManager.opt_mirror = 0;
+		
+		int choice = GameManager.opt_mirror;
+		if (choice == 0)
+			item_gui.texture = item1;
+		else if (choice == 1)
+			item_gui.texture = item2;
+		
+		PlayerPrefs.SetInt("opt_mirror", GameManager.opt_mirror);
+	}
+}

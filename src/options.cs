@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public	class options : UnityEngine.MonoBehaviour
+{
+	public void OnMouseUp()
+	{
+		Application.LoadLevel("_Options");
+	}
+}
