@@ -3,7 +3,7 @@ using System.Collections;
 
 public partial class BlinkText
 {
-	public IEnumerator Start()
+	public IEnumerator BlinkGUIText()
 	{
 		// Only x is taken from the anchor; y and z keep their set values.
 		Vector3 textPosition = Camera.main.WorldToViewportPoint(textAnchor.position);

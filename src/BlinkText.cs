@@ -2,14 +2,23 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class BlinkText : MonoBehaviour
+public partial class BlinkText : MonoBehaviour
 {
 	public float interval = 0.5f;
 	public Transform textAnchor;
 	
 	public BlinkText() {}
 	
+	/// <summary>
+	/// On an object with a GUIText the text blinks at its anchor; otherwise this renderer and the
+	/// anchor's alternate.
+	/// </summary>
 	public IEnumerator Start ()
+	{
+		return guiText ? BlinkGUIText() : BlinkRenderers();
+	}
+	
+	public IEnumerator BlinkRenderers ()
 	{
 		while (true)
 		{

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Runtime.CompilerServices;
 
 [System.Serializable]
-public class Car : MonoBehaviour
+public partial class Car : MonoBehaviour
 {
 	public ParticleEmitter exhaust_l;
 	
@@ -157,24 +157,6 @@ public class Car : MonoBehaviour
 		gameTimer.camPOV = camPOV;
 		camPOV.enabled = false;
 		superspinout.guiElement.enabled = false;
-	}
-	
-	/// <summary>
-	/// Plays a hang-time clip and keeps GameManager.pauseAudio true, rechecking every 0.1 s, until
-	/// it ends; audioDuration is the clip length minus 0.3 s.
-	/// </summary>
-	public IEnumerator playHangtime (object clip)
-	{
-		AudioClip audioClip = clip as AudioClip;
-		audio_hangtime.audio.clip = audioClip;
-		GameManager.audioDuration = audioClip.length - 0.3f;
-		audio_hangtime.audio.Play();
-		while (audio_hangtime.audio.isPlaying)
-		{
-			GameManager.pauseAudio = true;
-			yield return new WaitForSeconds (0.1f);
-		}
-		GameManager.pauseAudio = false;
 	}
 	
 	public virtual void FixedUpdate ()
@@ -393,8 +375,8 @@ public class Car : MonoBehaviour
 	
 	public virtual void OnTriggerEnter (Collider collision)
 	{
-		// The "5000p" branch is never reached because any name containing "5000p" also contains
-		// "500p". Any bonus, even one with no value tag, plays the sound and is destroyed.
+		// "5000p" is tested before "500p", since any name containing "5000p" also contains "500p".
+		// Any bonus, even one with no value tag, plays the sound and is destroyed.
 		if (collision.collider.name.IndexOf("bonus") > -1)
 		{
 			if (collision.collider.name.IndexOf("100p") > -1)
@@ -403,17 +385,17 @@ public class Car : MonoBehaviour
 				GameManager.bonScore += 100;
 				GameManager.bon100++;
 			}
-			else if (collision.collider.name.IndexOf("500p") > -1)
-			{
-			    Instantiate(yellow_particles, transform.position, transform.rotation);
-				GameManager.bonScore += 500;
-				GameManager.bon500++;
-			}
 			else if (collision.collider.name.IndexOf("5000p") > -1)
 			{
 			    Instantiate(pink_particles, transform.position, transform.rotation);
 				GameManager.bonScore += 5000;
 				GameManager.bon5000++;
+			}
+			else if (collision.collider.name.IndexOf("500p") > -1)
+			{
+			    Instantiate(yellow_particles, transform.position, transform.rotation);
+				GameManager.bonScore += 500;
+				GameManager.bon500++;
 			}
 			if (GameManager.instance.can_sfx())
 			{
@@ -438,8 +420,8 @@ public class Car : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Nothing here calls this method, so the wheel scripts stay unset until it runs, and
-	/// FixedUpdate assumes they are set.
+	/// The engine calls Main when the script wakes, so the wheel scripts are set before
+	/// FixedUpdate uses them.
 	/// </summary>
 	public virtual void Main ()
 	{

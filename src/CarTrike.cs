@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class CarTrike : MonoBehaviour
+public partial class CarTrike : MonoBehaviour
 {
 	///// Handling /////
 	public bool frontWheelSteering = false;
@@ -102,19 +102,6 @@ public class CarTrike : MonoBehaviour
 		//disable superspin graphic
 		camPOV.enabled = false;
 		superspinout.guiElement.enabled = false;
-	}
-
-	/// <summary>
-	/// Coroutine that swaps in the given hangtime clip and plays it only when sound effects are
-	/// allowed; all three tiers share one audio source, so a new clip cuts off the previous one.
-	/// </summary>
-	public IEnumerator playHangtime(object clip)
-	{
-		//play hangtime audio
-		audio_hangtime.audio.clip = (AudioClip)clip;
-		if (GameManager.instance.can_sfx()) { audio_hangtime.audio.Play(); }
-
-		yield return null;
 	}
 
 	public void FixedUpdate()
@@ -363,17 +350,17 @@ public class CarTrike : MonoBehaviour
 				Instantiate(green_particles, this.transform.position, this.transform.rotation);
 				GameManager.bonScore += 100; GameManager.bon100++;
 			}
-			//score bonus = 500
-			else if (collision.collider.name.IndexOf("500p") > -1)
-			{
-				Instantiate(yellow_particles, this.transform.position, this.transform.rotation);
-				GameManager.bonScore += 500; GameManager.bon500++;
-			}
 			//score bonus = 5000
 			else if (collision.collider.name.IndexOf("5000p") > -1)
 			{
 				Instantiate(pink_particles, this.transform.position, this.transform.rotation);
 				GameManager.bonScore += 5000; GameManager.bon5000++;
+			}
+			//score bonus = 500
+			else if (collision.collider.name.IndexOf("500p") > -1)
+			{
+				Instantiate(yellow_particles, this.transform.position, this.transform.rotation);
+				GameManager.bonScore += 500; GameManager.bon500++;
 			}
 			//nitro
 			else if (collision.collider.name.IndexOf("nitro") > -1)

@@ -10,6 +10,9 @@ public class Level7_Lever : MonoBehaviour {
 	public AudioClip gateSound;
 	private bool lever = false;
 	private bool triggerOK = true;
+	public bool ___lever() { return lever; }
+	public void ___lever(bool value) { lever = value; }
+	public void ___triggerOK(bool value) { triggerOK = value; }
 	public void Start () {
 		// The lever's trigger never reacts to the ignore collider.
 		Physics.IgnoreCollision(ignore, collider);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class LoadWebsiteLogin : MonoBehaviour
+public partial class LoadWebsiteLogin : MonoBehaviour
 {
 	public void OnMouseDown()
 	{

@@ -4,7 +4,8 @@ using UnityEngine;
 [System.Serializable()]
 public partial class Platform_06 : MonoBehaviour {
 	private float smoothTime = 0.01f;
-	public IEnumerable move_platform () {
+	public Transform[] path1;
+	public IEnumerator move_platform () {
 		float angle = 0;
 		float pathpos = 0;
 		yield return new WaitForSeconds(4.1f);
@@ -25,7 +26,7 @@ public partial class Platform_06 : MonoBehaviour {
 		}
 	}
 
-	public IEnumerable Main () {
-		yield break;
+	public IEnumerator Main () {
+		yield return StartCoroutine("move_platform");
 	}
 }

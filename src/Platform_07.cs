@@ -4,7 +4,7 @@ using UnityEngine;
 [System.Serializable()]
 public class Platform_07 : MonoBehaviour {
 	private float smoothTime = 0.01f;
-	public IEnumerable move_platform () {
+	public IEnumerator move_platform () {
 		yield return new WaitForSeconds(1.8f);
 		int counter = 0;
 		// The spin length is 900 physics steps, not a set number of seconds.
@@ -25,7 +25,7 @@ public class Platform_07 : MonoBehaviour {
 		}
 	}
 
-	public IEnumerable Main () {
-		yield break;
+	public IEnumerator Main () {
+		yield return StartCoroutine("move_platform");
 	}
 }

@@ -4,8 +4,9 @@ using UnityEngine;
 [System.Serializable()]
 public partial class Platform_08 : MonoBehaviour {
 	private float smoothTime = 0.01f;
+	public Transform[] path1;
 		
-	public IEnumerable move_platform () {
+	public IEnumerator move_platform () {
 		float pathpos = 0;
 		while (pathpos < 1) {
 			// The target is 1.2 rather than 1 so that pathpos crosses 1 and the loop ends.
@@ -15,7 +16,7 @@ public partial class Platform_08 : MonoBehaviour {
 		}
 	}
 
-	public IEnumerable Main () {
-		yield break;
+	public IEnumerator Main () {
+		yield return StartCoroutine("move_platform");
 	}
 }

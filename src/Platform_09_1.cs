@@ -4,7 +4,7 @@ using UnityEngine;
 [System.Serializable()]
 public class Platform_09_1 : MonoBehaviour {
 	private float smoothTime = 0.01f;
-	public IEnumerable move_platform () {
+	public IEnumerator move_platform () {
     	int counter = 0;
 		yield return new WaitForSeconds(0.5f);
     	while (true) {
@@ -15,7 +15,7 @@ public class Platform_09_1 : MonoBehaviour {
     }
 }
 
-	public IEnumerable Main () {
-		yield break;
+	public IEnumerator Main () {
+		yield return StartCoroutine("move_platform");
 	}
 }

@@ -9,7 +9,7 @@ public class Platform_09_2 : MonoBehaviour {
 		// platform.
 		rigidbody.mass = 10000000;
 	}
-	public IEnumerable move_platform () {
+	public IEnumerator move_platform () {
     	int counter = 0;
 		yield return new WaitForSeconds(0.5f);
     	while (true) {
@@ -19,7 +19,7 @@ public class Platform_09_2 : MonoBehaviour {
     }
 }
 
-	public IEnumerable Main () {
-		yield break;
+	public IEnumerator Main () {
+		yield return StartCoroutine("move_platform");
 	}
 }

@@ -4,7 +4,9 @@ using UnityEngine;
 [System.Serializable()]
 public class Platform_09_3 : MonoBehaviour {
 	private float smoothTime = 0.01f;
-	public IEnumerable move_platform () {
+	public float ___smoothTime() { return smoothTime; }
+	public void ___smoothTime(float value) { smoothTime = value; }
+	public IEnumerator move_platform () {
 
   		// This never ends, so it spins for as long as the coroutine runs.
   		while (true) {
@@ -13,7 +15,7 @@ public class Platform_09_3 : MonoBehaviour {
     }
 }
 
-	public IEnumerable Main () {
-		yield break;
+	public IEnumerator Main () {
+		return new CompilerGenerated.Main___generator106_Enumerator(this);
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 [System.Serializable()]
 public class Platform_Spin_Long : MonoBehaviour {
 	private float smoothTime = 0.01f;
-	public IEnumerable move_platform () {
+	public IEnumerator move_platform () {
     	float counter = 0.0f;
 		float angle = 0;
     	while (true) {
@@ -17,7 +17,7 @@ public class Platform_Spin_Long : MonoBehaviour {
     	}
 }
 
-	public IEnumerable Main () {
-		yield break;
+	public IEnumerator Main () {
+		return new CompilerGenerated.Main___generator110_Enumerator(this);
 	}
 }

@@ -28,6 +28,28 @@ public class SetFocusAndType : MonoBehaviour
 		textbox_other.guiTexture.texture = text_box_off;
 	}
 	
+	/// <summary>
+	/// While this box has the typing focus, typed characters go into message and backspace takes
+	/// one off; the box's GUIText shows it.
+	/// </summary>
+	public void Update()
+	{
+		if (Typing.CanIType(who))
+		{
+			foreach (char c in Input.inputString)
+			{
+				if (c == '\b')
+				{
+					if (message.Length > 0)
+						message = message.Substring(0, message.Length - 1);
+				}
+				else
+					message += c;
+			}
+			this.guiText.text = message;
+		}
+	}
+	
 	public void Main()
 	{
 		

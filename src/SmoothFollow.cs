@@ -29,6 +29,11 @@ public class SmoothFollow : MonoBehaviour {
 			GameManager.teleporting = false;
 			GameManager.teleportingCam = false;
 		}
+		// When the camera collider touched something, the camera jumps back behind the car.
+		if (GameManager.colliding) {
+			transform.position = target.position - new Vector3(0, 0, 3.5f) + new Vector3(0, 1.4f, 0);
+			GameManager.colliding = false;
+		}
 		if (Physics.Linecast (transform.position, target.position, out hit)) {
 			// If anything named with "evel" blocks the view, the camera collider becomes a trigger
 			// and passes through. Otherwise it turns solid again.
