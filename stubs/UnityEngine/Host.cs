@@ -59,7 +59,9 @@ namespace UnityEngine
 		// Clears every object, coroutine, clock and input, as a fresh start of the player.
 		public static void Reset()
 		{
-			objects.Clear(); pendingDestroy.Clear(); coroutines.Clear(); Errors.Clear();
+			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+			pendingDestroy.Clear(); coroutines.Clear(); Errors.Clear();
+			Physics.Reset();
 			pendingLevel = null; fixedAccum = 0;
 			Application.loadedLevelName = "";
 			Time.Reset();
