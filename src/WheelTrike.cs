@@ -122,7 +122,7 @@ public class WheelTrike : MonoBehaviour {
 				if(driven){
 					float userAcceleration = wheelSpeed * usedForwardFriction * Time.fixedDeltaTime;
 					
-					car.AddForceOnMotor(userAcceleration);
+					AddForceOnMotor(userAcceleration);
 				}else{
 					speed += wheelSpeed;
 				}
@@ -138,6 +138,13 @@ public class WheelTrike : MonoBehaviour {
 		// Spin rate is speed over circumference, times 360 degrees. For example, radius 0.5 gives
 		// a circumference of 3.14, and speed 3.14 gives 360 per second.
 		graphic.transform.Rotate(360 * (speed / wheelCircumference) * Time.fixedDeltaTime, 0, 0);	
+	}
+	
+	/// <summary>
+	/// Hands the push on to the vehicle's motor.
+	/// </summary>
+	public virtual void AddForceOnMotor (float force) {
+		car.AddForceOnMotor(force);
 	}
 	
 	public void Main () {

@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -46,8 +47,9 @@ static class Program
         try { listener.Start(); }
         catch (SocketException e) { Console.Error.WriteLine("cannot listen on " + url + ": " + e.Message); return 1; }
         var stop = new CancellationTokenSource();
-        Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Cancel(); };
-        AppDomain.CurrentDomain.ProcessExit += (s, e) => stop.Cancel();
+        Action<PosixSignalContext> onSignal = ctx => { ctx.Cancel = true; stop.Cancel(); };
+        using var sigInt = PosixSignalRegistration.Create(PosixSignal.SIGINT, onSignal);
+        using var sigTerm = PosixSignalRegistration.Create(PosixSignal.SIGTERM, onSignal);
         Console.Out.WriteLine("ScoreServer listening on " + url);
         Console.Out.Flush();
         while (!stop.IsCancellationRequested)
@@ -59,6 +61,7 @@ static class Program
             Task.Run(() => Serve(client));
         }
         listener.Stop();
+        Console.Error.WriteLine("ScoreServer stopped");
         return 0;
     }
 
