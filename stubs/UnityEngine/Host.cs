@@ -40,8 +40,10 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> SceneObjects { get { return objects.Where(o => o.inScene).ToArray(); } }
 
+		// As in Unity, a scene's Start runs before the mouse events of its first frame.
 		public static void Click(GameObject go)
 		{
+			StartPending();
 			go.SendMessage("OnMouseDown");
 			go.SendMessage("OnMouseUp");
 		}
@@ -76,8 +78,7 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.realtimeSinceStartup += FrameTime;
 			float dt = FrameTime * Time.timeScale;
-			foreach (MonoBehaviour mb in Behaviours())
-				if (mb.enabled && mb.awoken && !mb.started) { mb.started = true; Call(mb, "Start", null); }
+			StartPending();
 			fixedAccum += dt;
 			while (Time.timeScale > 0 && fixedAccum >= Time.fixedDeltaTime - 1e-6f)
 			{
@@ -99,6 +100,12 @@ namespace UnityEngine
 			if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; Load(level); }
 			Input.down.Clear();
 			Input.inputString = "";
+		}
+
+		static void StartPending()
+		{
+			foreach (MonoBehaviour mb in Behaviours())
+				if (mb.enabled && mb.awoken && !mb.started) { mb.started = true; Call(mb, "Start", null); }
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours()
