@@ -1,6 +1,9 @@
 // Shared set-up: a fresh engine, scripts' statics and player prefs for each test, the scenes of examples/Play.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,10 +11,15 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
+	// The scripts' static fields as they start, put back before each test.
+	static readonly Dictionary<FieldInfo, object> statics = typeof(GameManager).Assembly.GetTypes()
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+
 	protected GameTest()
 	{
 		Host.Reset();
-		foreach (Type type in typeof(GameManager).Assembly.GetTypes()) type.TypeInitializer?.Invoke(null, null);
+		foreach (KeyValuePair<FieldInfo, object> field in statics) field.Key.SetValue(null, field.Value);
 		PlayerPrefs.Path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 		Application.platform = RuntimePlatform.LinuxPlayer;
 		Environment.SetEnvironmentVariable("UNITY_WWW_SERVER", null);
