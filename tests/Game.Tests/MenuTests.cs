@@ -2,23 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests : GameTest
 {
-	// GameTest's TypeInitializer.Invoke is a no-op on .NET 10, so the scripts' statics are saved at load and put back here.
-	static (FieldInfo f, object v)[] statics;
-	[ModuleInitializer]
-	internal static void SaveStatics()
-	{
-		statics = typeof(GameManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
-			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-			.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
-	}
-	public MenuTests() { foreach (var (f, v) in statics) f.SetValue(null, v); }
-
 	static string Tex(string path) { return Get(path).guiTexture.texture.name; }
 	static string Level() { return Application.loadedLevelName; }
 	static string ShownCar() { return Assert.Single(Host.SceneObjects, o => o.name.StartsWith("carGO") && o.active).name; }
