@@ -24,8 +24,8 @@ public class SetupHS : MonoBehaviour {
 			// least 100 lines.
 			string line = lines[index].Trim();
 			string line1 = line.Replace(":","");
-			// Drops the first 6 hex digits after the colons are removed, e.g. "ether
-			// 00:11:22:33:44:55" becomes "ether001122334455", leaving "334455".
+			// Drops "ether " once the colons are removed, e.g. "ether 00:11:22:33:44:55" becomes
+			// "ether 001122334455", leaving "001122334455".
 			string m1 = line1.Substring(6);
 			result = m1;
 			
