@@ -260,7 +260,8 @@ public static class Scenes
 			GameObject root = Make(name);
 			Rigidbody body = Add<Rigidbody>(root);
 			body.mass = 10;
-			Box(root, new Vector3(1.6f, 0.6f, 3)).center = new Vector3(0, 0.1f, 0);
+			// The body reaches down to the ground at rest, so the car feels the contact that ends when it is airborne.
+			Box(root, new Vector3(1.6f, 0.7f, 3)).center = new Vector3(0, -0.25f, 0);
 			Car car = Add<Car>(root);
 			car.frontWheelSteering = true; car.rearWheelDrive = true;
 			car.minSteeringAngle = 10; car.maxSteeringAngle = 45; car.highSpeed = 30;
@@ -292,9 +293,11 @@ public static class Scenes
 			GameObject root = Make("TRIKE");
 			Rigidbody body = Add<Rigidbody>(root);
 			body.mass = 10;
-			Box(root, new Vector3(1.6f, 0.6f, 3)).center = new Vector3(0, 0.1f, 0);
+			Box(root, new Vector3(1.6f, 0.7f, 3)).center = new Vector3(0, -0.25f, 0);
 			CarTrike car = Add<CarTrike>(root);
 			car.frontWheelSteering = true; car.frontWheelDrive = true;
+			// Between the front pair and the back wheel, so the three springs hold it level.
+			car.centerOfMass = new Vector3(0, 0, 0.37f);
 			car.minSteeringAngle = 10; car.maxSteeringAngle = 45; car.highSpeed = 30;
 			car.motorMass = 1; car.motorDrag = 0.5f; car.maxAcceleration = 20; car.maxMotorSpeed = 30;
 			car.minTorque = 30; car.maxTorque = 90;
