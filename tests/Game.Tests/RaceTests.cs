@@ -1,27 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.Loader;
 using UnityEngine;
 using Xunit;
 
 public class RaceTests : GameTest
 {
-	// The base cannot rerun type initializers (.NET refuses), so statics come from a fresh load of the scripts.
-	static readonly List<(FieldInfo, object)> initial = new List<(FieldInfo, object)>();
-	static RaceTests()
-	{
-		Assembly fresh = new AssemblyLoadContext("statics").LoadFromAssemblyPath(typeof(GameManager).Assembly.Location);
-		foreach (Type type in typeof(GameManager).Assembly.GetTypes())
-			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsInitOnly && !f.IsLiteral && !type.ContainsGenericParameters)
-				{
-					object v = fresh.GetType(type.FullName).GetField(f.Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
-					if (v == null || v.GetType().Assembly != fresh) initial.Add((f, v));
-				}
-	}
-	public RaceTests() { foreach ((FieldInfo f, object v) in initial) f.SetValue(null, v); }
-
 	static float Music { get { return GameManager.instance.audioclip.audio.volume; } }
 
 	[Fact]
