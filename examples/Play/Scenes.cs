@@ -360,9 +360,10 @@ public static class Scenes
 	// ---- moving platforms, spread over the levels ----
 	static void Platforms(int level, Vector3 at)
 	{
+		// Each platform stands in a holder, so that its local moves are about its own spot.
 		Func<string, float, GameObject> platform = (name, dz) =>
 		{
-			GameObject go = Make(name, null, at.x, at.y, at.z + dz);
+			GameObject go = Make(name, Make(name + "_holder", null, at.x, at.y, at.z + dz).transform);
 			Box(go, new Vector3(4, 0.5f, 4));
 			return go;
 		};
@@ -387,9 +388,7 @@ public static class Scenes
 				Add<Platform_09_3>(p93);
 				break;
 			case 6:
-				GameObject holder10 = Make("Platform_10_holder", null, at.x, at.y, at.z);
-				Box(Make("Platform_10", holder10.transform), new Vector3(4, 0.5f, 4));
-				Add<Platform_10>(holder10.transform.FindChild("Platform_10").gameObject);
+				Add<Platform_10>(platform("Platform_10", 0));
 				foreach (string spin in new[] { "Platform_Spin_Long", "Platform_Spin_Short" })
 				{
 					GameObject go = platform(spin, spin.EndsWith("Long") ? 10 : 20);
