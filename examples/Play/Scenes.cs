@@ -257,32 +257,20 @@ public static class Scenes
 	{
 		return Host.Prefab(() =>
 		{
-			GameObject root = Make(name);
-			Rigidbody body = Add<Rigidbody>(root);
-			body.mass = 10;
-			// The body reaches down to the ground at rest, so the car feels the contact that ends when it is airborne.
-			Box(root, new Vector3(1.6f, 0.7f, 3)).center = new Vector3(0, -0.25f, 0);
-			Car car = Add<Car>(root);
-			car.frontWheelSteering = true; car.rearWheelDrive = true;
-			car.minSteeringAngle = 10; car.maxSteeringAngle = 45; car.highSpeed = 30;
-			car.motorMass = 1; car.motorDrag = 0.5f; car.maxAcceleration = 20; car.maxMotorSpeed = 30;
-			car.minTorque = 30; car.maxTorque = 90;
-			CarParts(root, out car.exhaust_l, out car.exhaust_r, out car.audio_engine, out car.audio_spinout, out car.audio_hangtime,
-				out car.audio_brakes, out car.bump, out car.audioBonus, out car.camPOV);
-			car.hangTime = Clip("hangtime", 1.5f); car.hangTimeA = Clip("hangtime_awesome", 2); car.hangTimeI = Clip("hangtime_insane", 2.5f);
-			Particles(out car.teleport_particle, out car.pink_particles, out car.green_particles, out car.yellow_particles, out car.blue_particles, out car.red_particles);
-			car.wheelFL = CarWheel<Wheel>(root, "wheelFL", -0.8f, 1.1f).transform;
-			car.wheelFR = CarWheel<Wheel>(root, "wheelFR", 0.8f, 1.1f).transform;
-			car.wheelBL = CarWheel<Wheel>(root, "wheelBL", -0.8f, -1.1f).transform;
-			car.wheelBR = CarWheel<Wheel>(root, "wheelBR", 0.8f, -1.1f).transform;
+			Car car = Vehicle<Car>(name);
+			car.rearWheelDrive = true;
+			car.wheelFL = CarWheel<Wheel>(car, "wheelFL", -0.8f, 1.1f);
+			car.wheelFR = CarWheel<Wheel>(car, "wheelFR", 0.8f, 1.1f);
+			car.wheelBL = CarWheel<Wheel>(car, "wheelBL", -0.8f, -1.1f);
+			car.wheelBR = CarWheel<Wheel>(car, "wheelBR", 0.8f, -1.1f);
 			if (middleWheel)
 			{
-				GameObject middle = Make("wheelMiddle", root.transform, -0.8f, 0, 0);
+				GameObject middle = Make("wheelMiddle", car.transform, -0.8f, 0, 0);
 				Make("Graphic", middle.transform);
 				Add<Wheel_Truck_Middle>(middle).wheel_to_match = car.wheelBL;
 			}
-			Add<RestartWhenStuck>(root);
-			return root;
+			Add<RestartWhenStuck>(car.gameObject);
+			return car.gameObject;
 		});
 	}
 
@@ -290,71 +278,66 @@ public static class Scenes
 	{
 		return Host.Prefab(() =>
 		{
-			GameObject root = Make("TRIKE");
-			Rigidbody body = Add<Rigidbody>(root);
-			body.mass = 10;
-			Box(root, new Vector3(1.6f, 0.7f, 3)).center = new Vector3(0, -0.25f, 0);
-			CarTrike car = Add<CarTrike>(root);
-			car.frontWheelSteering = true; car.frontWheelDrive = true;
+			CarTrike car = Vehicle<CarTrike>("TRIKE");
+			car.frontWheelDrive = true;
 			// Between the front pair and the back wheel, so the three springs hold it level.
 			car.centerOfMass = new Vector3(0, 0, 0.37f);
-			car.minSteeringAngle = 10; car.maxSteeringAngle = 45; car.highSpeed = 30;
-			car.motorMass = 1; car.motorDrag = 0.5f; car.maxAcceleration = 20; car.maxMotorSpeed = 30;
-			car.minTorque = 30; car.maxTorque = 90;
-			CarParts(root, out car.exhaust_l, out car.exhaust_r, out car.audio_engine, out car.audio_spinout, out car.audio_hangtime,
-				out car.audio_brakes, out car.bump, out car.audioBonus, out car.camPOV);
-			car.hangTime = Clip("hangtime", 1.5f); car.hangTimeA = Clip("hangtime_awesome", 2); car.hangTimeI = Clip("hangtime_insane", 2.5f);
-			Particles(out car.teleport_particle, out car.pink_particles, out car.green_particles, out car.yellow_particles, out car.blue_particles, out car.red_particles);
-			car.wheelFL = CarWheel<WheelTrike>(root, "wheelFL", -0.8f, 1.1f).transform;
-			car.wheelFR = CarWheel<WheelTrike>(root, "wheelFR", 0.8f, 1.1f).transform;
-			car.wheelM = CarWheel<WheelTrike>(root, "wheelM", 0, -1.1f).transform;
-			return root;
+			car.wheelFL = CarWheel<WheelTrike>(car, "wheelFL", -0.8f, 1.1f);
+			car.wheelFR = CarWheel<WheelTrike>(car, "wheelFR", 0.8f, 1.1f);
+			car.wheelM = CarWheel<WheelTrike>(car, "wheelM", 0, -1.1f);
+			return car.gameObject;
 		});
 	}
 
-	static void CarParts(GameObject root, out ParticleEmitter exhaustL, out ParticleEmitter exhaustR, out Transform engine, out Transform spinout,
-		out Transform hangtime, out Transform brakes, out Transform bump, out Transform bonus, out Camera pov)
+	// What Car and CarTrike share: the body, its mirror, camera, sounds and particles, and the handling values.
+	static T Vehicle<T>(string name) where T : MonoBehaviour
 	{
+		GameObject root = Make(name);
+		Add<Rigidbody>(root).mass = 10;
+		// The body reaches down to the ground at rest, so the car feels the contact that ends when it is airborne.
+		Box(root, new Vector3(1.6f, 0.7f, 3)).center = new Vector3(0, -0.25f, 0);
+		T car = Add<T>(root);
 		Transform t = root.transform;
 		Add<Renderer>(Make("Mirror", t, 0, 1, 0.5f));
-		pov = Add<Camera>(Make("POV", t, 0, 0.8f, 0.3f));
-		exhaustL = Add<ParticleEmitter>(Make("exhaust_l", t, -0.4f, 0, -1.5f));
-		exhaustR = Add<ParticleEmitter>(Make("exhaust_r", t, 0.4f, 0, -1.5f));
-		GameObject e = Make("audio_engine", t); Sound(e, Clip("engine", 1)).loop = true; engine = e.transform;
-		spinout = Sound(Make("audio_spinout", t), Clip("spinout", 1.5f)).transform;
-		hangtime = Sound(Make("audio_hangtime", t), null).transform;
-		brakes = Sound(Make("audio_brakes", t), Clip("skid", 1)).transform;
-		bump = Sound(Make("audio_bump", t), Clip("bump", 0.3f)).transform;
-		bonus = Sound(Make("audio_bonus", t), Clip("bonus", 0.5f)).transform;
+		AudioSource engine = Sound(Make("audio_engine", t), Clip("engine", 1));
+		engine.loop = true;
+		Set(car, ("frontWheelSteering", true), ("minSteeringAngle", 10f), ("maxSteeringAngle", 45f), ("highSpeed", 30f),
+			("motorMass", 1f), ("motorDrag", 0.5f), ("maxAcceleration", 20f), ("maxMotorSpeed", 30f), ("minTorque", 30f), ("maxTorque", 90f),
+			("camPOV", Add<Camera>(Make("POV", t, 0, 0.8f, 0.3f))),
+			("exhaust_l", Add<ParticleEmitter>(Make("exhaust_l", t, -0.4f, 0, -1.5f))),
+			("exhaust_r", Add<ParticleEmitter>(Make("exhaust_r", t, 0.4f, 0, -1.5f))),
+			("audio_engine", engine.transform),
+			("audio_spinout", Sound(Make("audio_spinout", t), Clip("spinout", 1.5f)).transform),
+			("audio_hangtime", Sound(Make("audio_hangtime", t), null).transform),
+			("audio_brakes", Sound(Make("audio_brakes", t), Clip("skid", 1)).transform),
+			("bump", Sound(Make("audio_bump", t), Clip("bump", 0.3f)).transform),
+			("audioBonus", Sound(Make("audio_bonus", t), Clip("bonus", 0.5f)).transform),
+			("hangTime", Clip("hangtime", 1.5f)), ("hangTimeA", Clip("hangtime_awesome", 2)), ("hangTimeI", Clip("hangtime_insane", 2.5f)));
+		// The particle prefabs that a bonus copies into the scene.
+		foreach (string particles in new[] { "teleport_particle", "pink_particles", "green_particles", "yellow_particles", "blue_particles", "red_particles" })
+			Set(car, (particles, Add<ParticleEmitter>(Make(particles))));
+		return car;
 	}
 
-	static void Particles(out ParticleEmitter teleport, out ParticleEmitter pink, out ParticleEmitter green, out ParticleEmitter yellow,
-		out ParticleEmitter blue, out ParticleEmitter red)
+	// Sets inspector values by their field names.
+	static void Set(object script, params (string, object)[] values)
 	{
-		teleport = Add<ParticleEmitter>(Make("teleport_particles"));
-		pink = Add<ParticleEmitter>(Make("pink_particles"));
-		green = Add<ParticleEmitter>(Make("green_particles"));
-		yellow = Add<ParticleEmitter>(Make("yellow_particles"));
-		blue = Add<ParticleEmitter>(Make("blue_particles"));
-		red = Add<ParticleEmitter>(Make("red_particles"));
+		foreach ((string field, object value) in values) script.GetType().GetField(field).SetValue(script, value);
 	}
 
-	static GameObject CarWheel<T>(GameObject root, string name, float x, float z) where T : MonoBehaviour
+	static Transform CarWheel<T>(Component car, string name, float x, float z) where T : MonoBehaviour
 	{
-		GameObject wheel = Make(name, root.transform, x, 0, z);
+		GameObject wheel = Make(name, car.transform, x, 0, z);
 		Make("Graphic", wheel.transform);
 		Box(wheel, new Vector3(0.3f, 0.3f, 0.3f));
 		WheelCollider wc = Add<WheelCollider>(wheel);
 		wc.radius = 0.4f; wc.suspensionDistance = 0.3f;
 		Add<WheelAI>(wheel);
-		T script = Add<T>(wheel);
-		foreach (var pair in new (string, float)[] {
-			("wheelRadius", 0.4f), ("suspensionRange", 0.3f), ("suspensionForce", 100), ("suspensionDamp", 20),
-			("sidewaysFriction", 5), ("sidewaysDamp", 2), ("sidewaysSlipVelocity", 10), ("sidewaysSlipForce", 100),
-			("sidewaysSlipFriction", 5), ("sidewaysStiffnessFactor", 0.5f), ("forwardFriction", 5), ("forwardSlipVelocity", 10),
-			("forwardSlipForce", 100), ("forwardSlipFriction", 5), ("forwardStiffnessFactor", 0.5f), ("frictionSmoothing", 0.2f) })
-			typeof(T).GetField(pair.Item1).SetValue(script, pair.Item2);
-		return wheel;
+		Set(Add<T>(wheel), ("wheelRadius", 0.4f), ("suspensionRange", 0.3f), ("suspensionForce", 100f), ("suspensionDamp", 20f),
+			("sidewaysFriction", 5f), ("sidewaysDamp", 2f), ("sidewaysSlipVelocity", 10f), ("sidewaysSlipForce", 100f),
+			("sidewaysSlipFriction", 5f), ("sidewaysStiffnessFactor", 0.5f), ("forwardFriction", 5f), ("forwardSlipVelocity", 10f),
+			("forwardSlipForce", 100f), ("forwardSlipFriction", 5f), ("forwardStiffnessFactor", 0.5f), ("frictionSmoothing", 0.2f));
+		return wheel.transform;
 	}
 
 	// ---- moving platforms, spread over the levels ----
