@@ -36,7 +36,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.Error.WriteLine(message); }
 	}
 
 	// Kept in a text file, one "key<TAB>value" a line; the path is a setting (UNITY_PLAYERPREFS, or Path here).
@@ -75,7 +74,6 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue = 0) { return Values().TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return Values().TryGetValue(key, out string v) ? v : defaultValue; }
-		public static bool HasKey(string key) { return Values().ContainsKey(key); }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
 		public static void SetString(string key, string value) { Set(key, value); }
 	}

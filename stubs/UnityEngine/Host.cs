@@ -328,7 +328,6 @@ namespace UnityEngine
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 		public static float GetAxis(string name) { return held.TryGetValue(name, out float v) ? v : 0; }
 		public static float GetAxisRaw(string name) { return GetAxis(name); }
-		public static bool GetKey(string name) { return GetButton(name); }
 		public static bool GetKeyDown(string name) { return down.Contains(name); }
 	}
 }

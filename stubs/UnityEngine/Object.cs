@@ -249,7 +249,6 @@ namespace UnityEngine
 			object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			return Host.StartCoroutine(this, result as IEnumerator ?? (result as IEnumerable)?.GetEnumerator());
 		}
-		public void StopAllCoroutines() { Host.coroutines.RemoveAll(r => r.owner == this); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
