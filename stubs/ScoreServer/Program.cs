@@ -65,7 +65,7 @@ static class Program
         return 0;
     }
 
-    // File line format: tab-separated userid, name, score, mode, level (escaped so tabs/newlines can't break it).
+    // File line format: tab-separated userid, name, score, mode, level, then car, time and hs as posted (escaped so tabs/newlines can't break it).
     static Rec Parse(string line)
     {
         string[] f = line.Split('\t');
@@ -136,7 +136,7 @@ static class Program
                     var r = new Rec { UserId = G("userid"), Name = G("name"), ScoreText = G("score"), Score = d, Mode = G("mode"), Level = G("level"), Seq = NextSeq++ };
                     Scores.Add(r);
                     if (FilePath != null)
-                        File.AppendAllText(FilePath, string.Join("\t", new[] { r.UserId, r.Name, r.ScoreText, r.Mode, r.Level }.Select(Uri.EscapeDataString)) + "\n");
+                        File.AppendAllText(FilePath, string.Join("\t", new[] { r.UserId, r.Name, r.ScoreText, r.Mode, r.Level, G("car"), G("time"), G("hs") }.Select(Uri.EscapeDataString)) + "\n");
                 }
                 body = "OK"; break;
             case "getscores.aspx":

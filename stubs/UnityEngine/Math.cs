@@ -211,8 +211,6 @@ namespace UnityEngine
             if (n <= 0f) return q;
             return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
         }
-
-
     }
 
     public static class Mathf

@@ -194,28 +194,6 @@ public class MenuTests : GameTest
 		Assert.Equal("123456789", Text("Scoring/rotScore"));
 	}
 
-	[Fact, System.Runtime.Versioning.UnsupportedOSPlatform("windows")]
-	public void SetupHS_reads_the_ether_address_without_colons_on_os_x_and_is_null_on_linux()
-	{
-		string dir = Directory.CreateTempSubdirectory().FullName, path = Environment.GetEnvironmentVariable("PATH");
-		string ifconfig = Path.Combine(dir, "ifconfig");
-		File.WriteAllText(ifconfig, "#!/bin/sh\necho 'en0: flags=8863<UP>'\nprintf '\\tether 00:11:22:33:44:55 \\n'\necho '\tinet 10.0.0.2'\n");
-		File.SetUnixFileMode(ifconfig, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
-		Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
-		try
-		{
-			Application.platform = RuntimePlatform.OSXPlayer;
-			Assert.Equal("001122334455", SetupHS.SetUpHS());
-			Application.platform = RuntimePlatform.LinuxPlayer;
-			Assert.Null(SetupHS.SetUpHS());
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("PATH", path);
-			Directory.Delete(dir, true);
-		}
-	}
-
 	[Fact]
 	public void Typing_lets_only_the_focused_field_type_until_cleared()
 	{

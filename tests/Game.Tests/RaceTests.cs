@@ -242,4 +242,28 @@ public class RaceTests : GameTest
 		Assert.Equal(car.transform.position.y + 1.4f, cam.position.y, 1);
 		Assert.Equal(car.transform.position.z - 3.5f, cam.position.z, 0);
 	}
+
+	[Fact]
+	public void Camera_trails_the_car_pans_and_passes_through_level_geometry()
+	{
+		ToTitle();
+		GameObject car = StartRun();
+		Transform cam = Get("Main Camera").transform;
+		Host.Hold("Vertical");
+		Host.Run(3);
+		Vector3 behind = car.transform.position - cam.position;
+		Assert.InRange(behind.z, 3, 6);
+		Assert.InRange(-behind.y, 1, 2);
+		Host.Hold("camPAN");
+		Host.Run(1);
+		Assert.True(Mathf.Abs((car.transform.position - cam.position).x) > 1);
+		GameObject wall = new GameObject("Level1_wall");
+		wall.transform.position = Vector3.Lerp(cam.position, car.transform.position, 0.5f);
+		wall.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+		Host.Step();
+		Assert.True(cam.collider.isTrigger);
+		UnityEngine.Object.Destroy(wall);
+		Host.Run(0.1f);
+		Assert.False(cam.collider.isTrigger);
+	}
 }

@@ -20,12 +20,13 @@ public class ScoresTests : GameTest
 		return port;
 	}
 
-	void Serve(string version = "1.3")
+	void Serve(string version = "1.3", string file = null)
 	{
 		int port = FreePort();
 		ProcessStartInfo info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
 		foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "ScoreServer.dll"), "--urls", "http://127.0.0.1:" + port + "/", "--version", version })
 			info.ArgumentList.Add(a);
+		if (file != null) { info.ArgumentList.Add("--file"); info.ArgumentList.Add(file); }
 		Process p = Process.Start(info);
 		servers.Add(p);
 		Assert.Contains("listening", p.StandardOutput.ReadLine());
@@ -104,5 +105,28 @@ public class ScoresTests : GameTest
 		Assert.Contains("Total Score: 00019301", Text("score_manager/lastscore"));
 		Assert.Equal("Ann 19301", Text("score_manager/highscores"));
 		Assert.Equal("1", Text("score_manager/ranks"));
+	}
+
+	[Fact, System.Runtime.Versioning.UnsupportedOSPlatform("windows")]
+	public void Posted_score_carries_the_machine_id_from_ifconfig_on_os_x_and_none_on_linux()
+	{
+		string dir = Directory.CreateTempSubdirectory().FullName, path = Environment.GetEnvironmentVariable("PATH");
+		string ifconfig = Path.Combine(dir, "ifconfig"), file = Path.Combine(dir, "scores.txt");
+		File.WriteAllText(ifconfig, "#!/bin/sh\necho 'en0: flags=8863<UP>'\nprintf '\\tether 00:11:22:33:44:55 \\n'\necho '\tinet 10.0.0.2'\n");
+		File.SetUnixFileMode(ifconfig, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+		Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+		try
+		{
+			Serve("1.3", file);
+			GameManager.bonScore = 100;
+			Application.platform = RuntimePlatform.OSXPlayer;
+			Title("crazy", 1);
+			Application.platform = RuntimePlatform.LinuxPlayer;
+			Title("crazy", 1);
+			string[] posts = File.ReadAllLines(file);
+			Assert.EndsWith("\t001122334455", posts[0]);
+			Assert.EndsWith("\t", posts[1]);
+		}
+		finally { Environment.SetEnvironmentVariable("PATH", path); Directory.Delete(dir, true); }
 	}
 }
