@@ -53,7 +53,9 @@ public static class Program
 			case "click":
 				GameObject target = GameObject.Find(arg);
 				if (target == null) { Console.WriteLine("no object " + arg); return; }
+				// The click's frame, then the next one, where a scene it opened has started.
 				Host.Click(target);
+				Host.Step();
 				Host.Step();
 				break;
 			case "hold":
