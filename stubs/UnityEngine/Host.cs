@@ -154,15 +154,19 @@ namespace UnityEngine
 			Console.Error.WriteLine(e);
 		}
 
-		internal static void Wake(GameObject go)
+		// Awake, then Main, for the scripts of the objects that are active and not yet woken.
+		static void Wake(IEnumerable<GameObject> gos)
 		{
 			List<MonoBehaviour> woken = new List<MonoBehaviour>();
-			foreach (Component c in go.GetComponentsInChildren(typeof(MonoBehaviour)))
-				if (c.gameObject.selfActive) WakeAwake((MonoBehaviour)c, woken);
-			foreach (Transform t in go.GetComponentsInChildren(typeof(Transform)))
-				if (t.gameObject.selfActive) t.gameObject.woken = true;
+			foreach (GameObject go in gos.ToList())
+				if (go.selfActive && !go.woken)
+				{
+					go.woken = true;
+					foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour mb) WakeAwake(mb, woken);
+				}
 			foreach (MonoBehaviour mb in woken) Call(mb, "Main", null);
 		}
+		internal static void Wake(GameObject root) { Wake(Tree(root)); }
 		internal static void Wake(Component c)
 		{
 			List<MonoBehaviour> woken = new List<MonoBehaviour>();
@@ -176,17 +180,14 @@ namespace UnityEngine
 			Call(mb, "Awake", null);
 			woken.Add(mb);
 		}
+		static IEnumerable<GameObject> Tree(GameObject root) { return root.GetComponentsInChildren(typeof(Transform)).Select(t => t.gameObject); }
 
 		// An object activated for the first time wakes then; one deactivated stops its coroutines.
 		internal static void ActiveChanged(GameObject go)
 		{
 			if (building || !go.inScene) return;
 			if (!go.selfActive) { coroutines.RemoveAll(r => r.owner.gameObject == go); return; }
-			if (go.woken) return;
-			go.woken = true;
-			List<MonoBehaviour> woken = new List<MonoBehaviour>();
-			foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour mb) WakeAwake(mb, woken);
-			foreach (MonoBehaviour mb in woken) Call(mb, "Main", null);
+			Wake(new[] { go });
 		}
 
 		internal static void LoadLevel(string name) { pendingLevel = name; }
@@ -203,16 +204,7 @@ namespace UnityEngine
 			int first = objects.Count;
 			building = true;
 			try { build?.Invoke(); } finally { building = false; }
-			List<GameObject> built = objects.Skip(first).Where(o => o.inScene && o.transform.parent == null).ToList();
-			List<MonoBehaviour> woken = new List<MonoBehaviour>();
-			foreach (GameObject root in built)
-				foreach (Component c in root.GetComponentsInChildren(typeof(Component)))
-					if (c.gameObject.selfActive)
-					{
-						c.gameObject.woken = true;
-						if (c is MonoBehaviour mb) WakeAwake(mb, woken);
-					}
-			foreach (MonoBehaviour mb in woken) Call(mb, "Main", null);
+			Wake(objects.Skip(first).Where(o => o.inScene && o.transform.parent == null).SelectMany(Tree));
 		}
 
 		static void FlushDestroy()
