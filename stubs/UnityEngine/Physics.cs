@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics, plain: rigid bodies integrated each fixed step, colliders as axis-aligned boxes,
-// raycasts, and contacts found by overlap that send the trigger and collision messages (no contact response).
+// raycasts, and contacts found by overlap that send the trigger and collision messages; a moving body is kept out
+// of the fixed colliders it meets (pushed out along the axis of least overlap, its spin slowed while it rests on one).
 using System;
 using System.Collections.Generic;
 
@@ -226,12 +227,40 @@ namespace UnityEngine
 					bool trigger = touching.TryGetValue(key, out bool was) ? was : a.isTrigger || b.isTrigger;
 					now[key] = trigger;
 					string phase = touching.ContainsKey(key) ? "Stay" : "Enter";
+					if (!a.isTrigger && !b.isTrigger && Moves(ra) != Moves(rb))
+					{
+						if (Moves(ra)) Push(all, min, max, ra, i, j, dt);
+						else Push(all, min, max, rb, j, i, dt);
+					}
 					Contact(a, b, trigger, phase);
 				}
 			foreach (KeyValuePair<(Collider, Collider), bool> old in touching)
 				if (!now.ContainsKey(old.Key) && old.Key.Item1 && old.Key.Item2)
 					Contact(old.Key.Item1, old.Key.Item2, old.Value, "Exit");
 			touching = now;
+		}
+
+		static bool Moves(Rigidbody body) { return body && !body.isKinematic; }
+
+		// Moves the body's collider i out of the fixed collider j by the least overlap, drops the velocity that goes into j
+		// and, resting on top of j, slows its spin; the body's other boxes move with it.
+		static void Push(List<Collider> all, Vector3[] min, Vector3[] max, Rigidbody body, int i, int j, float dt)
+		{
+			int axis = 0;
+			float least = float.PositiveInfinity, side = 1;
+			for (int k = 0; k < 3; k++)
+			{
+				float overlap = Math.Min(max[i][k], max[j][k]) - Math.Max(min[i][k], min[j][k]);
+				if (overlap < least) { least = overlap; axis = k; side = min[i][k] + max[i][k] < min[j][k] + max[j][k] ? -1 : 1; }
+			}
+			Vector3 normal = Vector3.zero;
+			normal[axis] = side;
+			body.transform.position += normal * least;
+			for (int m = 0; m < all.Count; m++)
+				if (all[m].attachedRigidbody == body) { min[m] += normal * least; max[m] += normal * least; }
+			float into = Vector3.Dot(body.velocity, normal);
+			if (into < 0) body.velocity -= normal * into;
+			if (normal.y > 0) body.angularVelocity *= Mathf.Clamp01(1 - 5 * dt);
 		}
 
 		// Tells the scripts on both sides: each collider's object and its rigidbody's.

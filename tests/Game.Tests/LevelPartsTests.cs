@@ -95,6 +95,7 @@ public class LevelPartsTests : GameTest
 		string log = Out(() => { car.transform.position = wall.transform.position + new Vector3(0.8f, 0, 0); Host.Step(); });
 		Assert.True(wall.audio.isPlaying);
 		Assert.Contains("wheel hit: bump_wall", log);
+		Assert.True(car.transform.position.x >= wall.transform.position.x + 1.3f);
 	}
 
 	[Fact]

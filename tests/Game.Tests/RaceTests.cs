@@ -158,6 +158,35 @@ public class RaceTests : GameTest
 		Assert.True(normal > 0.5f && Jump(car) > 2 * normal);
 	}
 
+	[Fact]
+	public void Bodies_stop_at_the_ground_a_super_jump_lands_and_a_car_on_its_roof_rests_until_reset()
+	{
+		ToTitle();
+		Click("car_left");
+		GameObject car = StartRun("menu_crazy");
+		Host.Hold("Vertical");
+		RunUntil(() => GameManager.superjumpEnabled, 5);
+		Host.Release("Vertical");
+		Host.Hold("brake");
+		Host.Run(2);
+		Host.Release("brake");
+		float rest = car.transform.position.y;
+		Assert.True(Jump(car) > 5);
+		Host.Run(3);
+		Assert.Equal(rest, car.transform.position.y, 1);
+		Assert.Equal(0, GameManager.hangTimeI);
+		car.transform.rotation = Quaternion.Euler(0, 0, 180);
+		car.transform.position += Vector3.up;
+		car.rigidbody.angularVelocity = new Vector3(0, 0, 3);
+		Host.Run(2);
+		Assert.True(car.rigidbody.angularVelocity.magnitude < 0.01f);
+		Assert.InRange(car.transform.position.y, rest - 0.5f, rest + 1);
+		Host.Press("reset");
+		Host.Run(1);
+		Assert.Equal(0, car.transform.eulerAngles.z, 1);
+		Assert.Equal(rest, car.transform.position.y, 1);
+	}
+
 	static float Jump(GameObject car)
 	{
 		float from = car.transform.position.y, top = from;
