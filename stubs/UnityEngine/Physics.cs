@@ -214,13 +214,14 @@ namespace UnityEngine
 			all.RemoveAll(c => c is WheelCollider);
 			int n = all.Count;
 			Vector3[] min = new Vector3[n], max = new Vector3[n];
-			for (int i = 0; i < n; i++) all[i].Bounds(out min[i], out max[i]);
+			Rigidbody[] bodies = new Rigidbody[n];
+			for (int i = 0; i < n; i++) { all[i].Bounds(out min[i], out max[i]); bodies[i] = all[i].attachedRigidbody; }
 			Dictionary<(Collider, Collider), bool> now = new Dictionary<(Collider, Collider), bool>();
 			for (int i = 0; i < n; i++)
 				for (int j = i + 1; j < n; j++)
 				{
 					Collider a = all[i], b = all[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody ra = bodies[i], rb = bodies[j];
 					if ((ra == null && rb == null) || ra == rb || ignored.Contains((a, b))) continue;
 					if (min[i].x > max[j].x || min[j].x > max[i].x || min[i].y > max[j].y || min[j].y > max[i].y || min[i].z > max[j].z || min[j].z > max[i].z) continue;
 					var key = (a, b);
@@ -229,8 +230,8 @@ namespace UnityEngine
 					string phase = touching.ContainsKey(key) ? "Stay" : "Enter";
 					if (!a.isTrigger && !b.isTrigger && Moves(ra) != Moves(rb))
 					{
-						if (Moves(ra)) Push(all, min, max, ra, i, j, dt);
-						else Push(all, min, max, rb, j, i, dt);
+						if (Moves(ra)) Push(bodies, min, max, i, j, dt);
+						else Push(bodies, min, max, j, i, dt);
 					}
 					Contact(a, b, trigger, phase);
 				}
@@ -244,8 +245,9 @@ namespace UnityEngine
 
 		// Moves the body's collider i out of the fixed collider j by the least overlap, drops the velocity that goes into j
 		// and, resting on top of j, slows its spin; the body's other boxes move with it.
-		static void Push(List<Collider> all, Vector3[] min, Vector3[] max, Rigidbody body, int i, int j, float dt)
+		static void Push(Rigidbody[] bodies, Vector3[] min, Vector3[] max, int i, int j, float dt)
 		{
+			Rigidbody body = bodies[i];
 			int axis = 0;
 			float least = float.PositiveInfinity, side = 1;
 			for (int k = 0; k < 3; k++)
@@ -256,8 +258,8 @@ namespace UnityEngine
 			Vector3 normal = Vector3.zero;
 			normal[axis] = side;
 			body.transform.position += normal * least;
-			for (int m = 0; m < all.Count; m++)
-				if (all[m].attachedRigidbody == body) { min[m] += normal * least; max[m] += normal * least; }
+			for (int m = 0; m < bodies.Length; m++)
+				if (bodies[m] == body) { min[m] += normal * least; max[m] += normal * least; }
 			float into = Vector3.Dot(body.velocity, normal);
 			if (into < 0) body.velocity -= normal * into;
 			if (normal.y > 0) body.angularVelocity *= Mathf.Clamp01(1 - 5 * dt);
