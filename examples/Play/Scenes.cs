@@ -189,9 +189,10 @@ public static class Scenes
 		GameObject timerGO = Make("gameTimer");
 		Sound(timerGO, Clip("countdown_beep", 0.5f));
 		gameTimer timer = Add<gameTimer>(timerGO);
-		// The ground lies under the spawn point that gameTimer picks for the chosen level.
+		// The ground lies under the spawn point that gameTimer picks for the chosen level, its top where the spawned car's
+		// body rests, so that the body's contact ends as the wheels lift it and a first jump counts as airborne.
 		Vector3 spawn = (Vector3)timer.return_spawn_point();
-		GameObject ground = Make("Level" + level + "_ground", null, spawn.x, spawn.y - 1.5f, spawn.z + 40);
+		GameObject ground = Make("Level" + level + "_ground", null, spawn.x, spawn.y - 0.65f, spawn.z + 40);
 		Box(ground, new Vector3(60, 1, 140));
 
 		Camera main = MainCamera();
@@ -294,8 +295,9 @@ public static class Scenes
 	{
 		GameObject root = Make(name);
 		Add<Rigidbody>(root).mass = 10;
-		// The body reaches down to the ground at rest, so the car feels the contact that ends when it is airborne.
-		Box(root, new Vector3(1.6f, 0.7f, 3)).center = new Vector3(0, -0.25f, 0);
+		// The body stands clear of the ground while the wheels carry the car, also leaning in a hard turn; it meets the
+		// ground on a hard landing, a roll or a wall.
+		Box(root, new Vector3(1.6f, 0.5f, 3)).center = new Vector3(0, 0.1f, 0);
 		T car = Add<T>(root);
 		Transform t = root.transform;
 		Add<Renderer>(Make("Mirror", t, 0, 1, 0.5f));

@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics, plain: rigid bodies integrated each fixed step, colliders as axis-aligned boxes,
 // raycasts, and contacts found by overlap that send the trigger and collision messages; a moving body is kept out
-// of the fixed colliders it meets (pushed out along the axis of least overlap, its spin slowed while it rests on one).
+// of the fixed colliders it meets (pushed out along the axis of least overlap, its spin and its speed along the top
+// slowed while it rests on one).
 using System;
 using System.Collections.Generic;
 
@@ -244,7 +245,7 @@ namespace UnityEngine
 		static bool Moves(Rigidbody body) { return body && !body.isKinematic; }
 
 		// Moves the body's collider i out of the fixed collider j by the least overlap, drops the velocity that goes into j
-		// and, resting on top of j, slows its spin; the body's other boxes move with it.
+		// and, resting on top of j, slows its spin and its speed along j; the body's other boxes move with it.
 		static void Push(Rigidbody[] bodies, Vector3[] min, Vector3[] max, int i, int j, float dt)
 		{
 			Rigidbody body = bodies[i];
@@ -262,7 +263,12 @@ namespace UnityEngine
 				if (bodies[m] == body) { min[m] += normal * least; max[m] += normal * least; }
 			float into = Vector3.Dot(body.velocity, normal);
 			if (into < 0) body.velocity -= normal * into;
-			if (normal.y > 0) body.angularVelocity *= Mathf.Clamp01(1 - 5 * dt);
+			if (normal.y > 0)
+			{
+				float slow = Mathf.Clamp01(1 - 5 * dt);
+				body.angularVelocity *= slow;
+				body.velocity = new Vector3(body.velocity.x * slow, body.velocity.y, body.velocity.z * slow);
+			}
 		}
 
 		// Tells the scripts on both sides: each collider's object and its rigidbody's.

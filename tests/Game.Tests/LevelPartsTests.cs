@@ -11,7 +11,7 @@ public class LevelPartsTests : GameTest
 		GameObject go = new GameObject("Ball");
 		go.AddComponent<BoxCollider>();
 		Rigidbody r = go.AddComponent<Rigidbody>();
-		r.useGravity = false;
+		r.isKinematic = true;
 		return r;
 	}
 	static void Put(Rigidbody b, GameObject at) { b.velocity = Vector3.zero; b.transform.position = at.transform.position; Host.Step(); }

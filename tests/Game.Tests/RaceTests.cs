@@ -165,7 +165,7 @@ public class RaceTests : GameTest
 		Click("car_left");
 		GameObject car = StartRun("menu_crazy");
 		Host.Hold("Vertical");
-		RunUntil(() => GameManager.superjumpEnabled, 5);
+		RunUntil(() => GameManager.superjumpEnabled, 8);
 		Host.Release("Vertical");
 		Host.Hold("brake");
 		Host.Run(2);
@@ -178,13 +178,35 @@ public class RaceTests : GameTest
 		car.transform.rotation = Quaternion.Euler(0, 0, 180);
 		car.transform.position += Vector3.up;
 		car.rigidbody.angularVelocity = new Vector3(0, 0, 3);
+		car.rigidbody.velocity = new Vector3(0, 0, 7);
 		Host.Run(2);
-		Assert.True(car.rigidbody.angularVelocity.magnitude < 0.01f);
+		Assert.True(car.rigidbody.angularVelocity.magnitude < 0.01f && car.rigidbody.velocity.magnitude < 0.01f);
 		Assert.InRange(car.transform.position.y, rest - 0.5f, rest + 1);
 		Host.Press("reset");
 		Host.Run(1);
 		Assert.Equal(0, car.transform.eulerAngles.z, 1);
 		Assert.Equal(rest, car.transform.position.y, 1);
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void Wheels_carry_the_car_and_the_trike_so_each_turns_upright_and_brakes_to_a_stop(bool trike)
+	{
+		ToTitle();
+		if (trike) Click("car_left");
+		GameObject car = StartRun("menu_crazy");
+		Host.Hold("Vertical");
+		RunUntil(() => car.rigidbody.velocity.magnitude > 10, 5);
+		Host.Release("Vertical");
+		float heading = car.transform.eulerAngles.y, roll = 0;
+		Host.Hold("Horizontal");
+		for (int i = 0; i < 100; i++) { Host.Step(); roll = Mathf.Max(roll, Mathf.Abs(Mathf.DeltaAngle(0, car.transform.eulerAngles.z))); }
+		Host.Release("Horizontal");
+		Assert.True(Mathf.DeltaAngle(heading, car.transform.eulerAngles.y) > 60 && roll < 15);
+		Host.Hold("brake");
+		Host.Run(2);
+		Assert.True(car.rigidbody.velocity.magnitude < 0.1f);
 	}
 
 	static float Jump(GameObject car)
