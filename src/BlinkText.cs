@@ -22,10 +22,10 @@ public partial class BlinkText : MonoBehaviour
 	{
 		while (true)
 		{
-			// Whichever of this renderer and the anchor's renderer is on gets toggled, so the two
-			// alternate each interval as long as they start in opposite states.
-			Transform t = renderer.enabled ? textAnchor : transform;
-			t.GetComponent<Renderer>().enabled = !t.GetComponent<Renderer>().enabled;
+			// This renderer toggles and the anchor's takes the other state, so the two alternate
+			// each interval.
+			renderer.enabled = !renderer.enabled;
+			textAnchor.GetComponent<Renderer>().enabled = !renderer.enabled;
 			yield return new WaitForSeconds (interval);
 		}
 	}

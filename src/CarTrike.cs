@@ -160,23 +160,23 @@ public partial class CarTrike : MonoBehaviour
 				}
 				else {
 					// Each level index has a fixed spawn point; an index outside 1 to 7 leaves the
-					// position unchanged but still spawns particles. The angle is written straight
-					// into the quaternion's y component rather than converted from degrees.
+					// position unchanged but still spawns particles. Levels 2 to 7 also turn the car
+					// to the level's heading in degrees.
 					switch (GameManager.env_choice)
 					{
 						case 1: transform.root.position = new Vector3(22.75653f*-1,33.09817f,20.30738f);
 						break;
-						case 2: transform.root.position = new Vector3(37.47677f,13.43068f,11.34951f); float angle2 = 261.0852f; Quaternion qtnA = transform.root.rotation; qtnA.y = angle2; transform.root.rotation = qtnA;
+						case 2: transform.root.position = new Vector3(37.47677f,13.43068f,11.34951f); float angle2 = 261.0852f; Vector3 qtnA = transform.root.eulerAngles; qtnA.y = angle2; transform.root.eulerAngles = qtnA;
 						break;
-						case 3: transform.root.position = new Vector3(0.9911242f*-1,13.64527f,28.97608f*-1); float angle3 = 45.42066f; Quaternion qtnB = transform.root.rotation; qtnB.y = angle3; transform.root.rotation = qtnB;
+						case 3: transform.root.position = new Vector3(0.9911242f*-1,13.64527f,28.97608f*-1); float angle3 = 45.42066f; Vector3 qtnB = transform.root.eulerAngles; qtnB.y = angle3; transform.root.eulerAngles = qtnB;
 						break;
-						case 4: transform.root.position = new Vector3(7.778069f,8.30661f,32.73332f); float angle4 = 185.6572f; Quaternion qtnC = transform.root.rotation; qtnC.y = angle4; transform.root.rotation = qtnC;
+						case 4: transform.root.position = new Vector3(7.778069f,8.30661f,32.73332f); float angle4 = 185.6572f; Vector3 qtnC = transform.root.eulerAngles; qtnC.y = angle4; transform.root.eulerAngles = qtnC;
 						break;
-						case 5: transform.root.position = new Vector3(2.88f*-1,61,1.564f*-1); float angle5 = 261.0852f; Quaternion qtnD = transform.root.rotation; qtnD.y = angle5; transform.root.rotation = qtnD;
+						case 5: transform.root.position = new Vector3(2.88f*-1,61,1.564f*-1); float angle5 = 261.0852f; Vector3 qtnD = transform.root.eulerAngles; qtnD.y = angle5; transform.root.eulerAngles = qtnD;
 						break;
-						case 6: transform.root.position = new Vector3(53.171f*-1,96.474f,23.525f); float angle6 = 45.42066f; Quaternion qtnE = transform.root.rotation; qtnE.y = angle6; transform.root.rotation = qtnE;
+						case 6: transform.root.position = new Vector3(53.171f*-1,96.474f,23.525f); float angle6 = 45.42066f; Vector3 qtnE = transform.root.eulerAngles; qtnE.y = angle6; transform.root.eulerAngles = qtnE;
 						break;
-						case 7: transform.root.position = new Vector3(-51,86.152f,6.7f); float angle7 = 106; Quaternion qtnF = transform.root.rotation; qtnF.y = angle7; transform.root.rotation = qtnF;
+						case 7: transform.root.position = new Vector3(-51,86.152f,6.7f); float angle7 = 106; Vector3 qtnF = transform.root.eulerAngles; qtnF.y = angle7; transform.root.eulerAngles = qtnF;
 						break;
 					}
 

@@ -44,10 +44,18 @@ public class SetupHS : MonoBehaviour {
 			string address = m2;
 			int index = address.IndexOf("PhysicalAddress");
 			// Skips "PhysicalAddress" plus one character, then takes 17 characters such as
-			// "00-11-22-33-44-55", leaving 12 hex digits once dashes go.
-			index = index + 16;
-			address = address.Substring(index,17);
-			address = address.Replace("-","");
+			// "00-11-22-33-44-55", leaving 12 hex digits once dashes go. Without the label there
+			// is no address.
+			if (index > -1)
+			{
+				index = index + 16;
+				address = address.Substring(index,17);
+				address = address.Replace("-","");
+			}
+			else
+			{
+				address = null;
+			}
 			
 			//last of all
 			if (fullscreen)

@@ -16,6 +16,7 @@ public class SmoothFollow : MonoBehaviour {
 	public float targetHeight = 0.0f;
 	private RaycastHit hit;
 	public void LateUpdate () {
+		if (!target) return;
 		// A teleport snaps the camera 3.5 back on z and 1.4 up from the target, then clears both
 		// flags so the snap runs once.
 		if ((GameManager.teleporting && GameManager.teleportingCam)) {
@@ -44,11 +45,10 @@ public class SmoothFollow : MonoBehaviour {
 				collider.isTrigger = false;
 			}
 		}
-		if (!target) return;
 			if (distance != 3.5f)
-				Mathf.Lerp (distance, 3.5f, Time.deltaTime*3);
+				distance = Mathf.Lerp (distance, 3.5f, Time.deltaTime*3);
 			if (height != 1.4f)
-				Mathf.Lerp (height, 1.4f, Time.deltaTime*3);
+				height = Mathf.Lerp (height, 1.4f, Time.deltaTime*3);
 
 	    float wantedRotationAngle;
 	    float wantedHeight;
@@ -57,6 +57,8 @@ public class SmoothFollow : MonoBehaviour {
 	    float currentHeight;
 	
 	    Vector3 dir = target.rigidbody.velocity;	
+	    // A car standing still (under 0.1 units per second) is followed by its facing.
+	    if (dir.sqrMagnitude < 0.01f) dir = target.forward;
 	    wantedRotationAngle = Quaternion.LookRotation(dir).eulerAngles.y;
 	    // Steering input swings the wanted heading by up to turnFromInput degrees.
 	    wantedRotationAngle += Input.GetAxisRaw("Horizontal") * turnFromInput;

@@ -39,7 +39,7 @@ public class WheelTrike : MonoBehaviour {
 	private Transform graphic;
 	public static bool wheeloff = false;
 	
-	public void Update () {
+	public void FixedUpdate () {
 		Vector3 direction = transform.TransformDirection(Vector3.down);
 		// The ray reaches suspensionRange plus wheelRadius. Hits on the car's own hierarchy are
 		// ignored.

@@ -18,8 +18,8 @@ namespace CompilerGenerated
 		}
 		
         /// <summary>
-        /// While lever is true, this lowers the gate toward y -1 and stops once it passes -0.5. It
-        /// then clears lever and sets triggerOK to true.
+        /// After one second, while lever is true, this lowers the gate toward y -1 and stops once it
+        /// passes -0.5. Six seconds later it clears lever and sets triggerOK to true.
         /// </summary>
         public override bool MoveNext()
 		{
@@ -28,11 +28,15 @@ namespace CompilerGenerated
 			case 1:
 				break;
 			case 2:
+				// Clearing lever makes openGate's loop condition hold on the next use.
+				_self.___lever(false);
+				_self.___triggerOK(true);
 				return false;
-			default:
-				new WaitForSeconds(1);
+			case 3:
 				_self.audio.clip = _self.gateSound;
 				break;
+			default:
+				return Yield(3, new WaitForSeconds(1));
 			}
 			if (_self.gate.transform.position.y > 0.5f * -1 && _self.___lever())
 			{
@@ -52,12 +56,7 @@ namespace CompilerGenerated
 			{
 				_self.audio.Stop();
 			}
-			new WaitForSeconds(6);
-			// Clearing lever makes openGate's loop condition hold on the next use.
-			_self.___lever(false);
-			_self.___triggerOK(true);
-			Yield(2, null);
-			return false;
+			return Yield(2, new WaitForSeconds(6));
 		}
 	}
 }

@@ -209,12 +209,28 @@ public class LevelPartsTests : GameTest
 		a = Get("spinner_sound").audio;
 		Assert.Equal("spinner", a.clip.name);
 		Assert.True(a.isPlaying);
+		Host.Start("_Level1");
+		Get("spinner_sound").audio.Play();
+		Host.Step();
+		Assert.True(Get("spinner_sound").audio.isPlaying);
+		GameManager.opt_sound = 2;
+		Host.Start("_Level1");
+		Get("spinner_sound").audio.Play();
+		Host.Step();
+		Assert.False(Get("spinner_sound").audio.isPlaying);
 	}
 
 	[Fact]
 	public void Title_text_blinks_at_its_anchor_and_logo_keeps_its_aspect()
 	{
-		ToTitle();
+		Boot();
+		Host.Step();
+		Renderer on = Get("demo_light_on").renderer, off = Get("demo_light_off").renderer;
+		bool was = on.enabled;
+		Host.Run(0.5f);
+		Assert.True(on.enabled != was && off.enabled == was);
+		Click("continue");
+		Host.Step();
 		GUIText t = Get("press_start").guiText;
 		Assert.Equal(0.5f, t.transform.position.x, 4);
 		Assert.False(t.enabled);

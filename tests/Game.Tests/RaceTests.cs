@@ -75,7 +75,8 @@ public class RaceTests : GameTest
 		RunUntil(() => Application.loadedLevelName == "_Title", 3.1f);
 		Host.Step();
 		Assert.Contains("Game Mode: CRAZY", Text("score_manager/lastscore"));
-		Assert.Contains("Total Score: 00000100", Text("score_manager/lastscore"));
+		// The car drives on through the 500 and 5000 bonuses until the run ends.
+		Assert.Contains("Total Score: 00005600", Text("score_manager/lastscore"));
 	}
 
 	[Fact]
@@ -122,6 +123,7 @@ public class RaceTests : GameTest
 	public void Trike_chosen_on_the_title_races_and_uses_its_power_ups()
 	{
 		ToTitle();
+		Click("env_right");
 		Click("car_left");
 		GameObject car = StartRun();
 		Assert.NotNull(car.GetComponent<CarTrike>());
@@ -150,6 +152,7 @@ public class RaceTests : GameTest
 		Host.Run(0.04f);
 		Vector3 spawn = (Vector3)Get("gameTimer").GetComponent<gameTimer>().return_spawn_point();
 		Assert.Equal(spawn.z, car.transform.position.z, 1);
+		Assert.Equal(261.0852f, car.transform.eulerAngles.y, 1);
 		Vector3 cam = Get("Main Camera").transform.position;
 		Assert.Equal(car.transform.position.y + 1.4f, cam.y, 1);
 		Assert.Equal(car.transform.position.z - 3.5f, cam.z, 0);
@@ -196,6 +199,11 @@ public class RaceTests : GameTest
 		ToTitle();
 		if (trike) Click("car_left");
 		GameObject car = StartRun("menu_crazy");
+		float[] height = new float[3];
+		for (int i = 0; i < 3; i++) { Host.FrameTime = new[] { 0.02f, 0.04f, 0.01f }[i]; Host.Run(1); height[i] = car.transform.position.y; }
+		Host.FrameTime = 0.02f;
+		Assert.Equal(height[0], height[1], 2);
+		Assert.Equal(height[0], height[2], 2);
 		Host.Hold("Vertical");
 		RunUntil(() => car.rigidbody.velocity.magnitude > 10, 5);
 		Host.Release("Vertical");
@@ -207,6 +215,8 @@ public class RaceTests : GameTest
 		Host.Hold("brake");
 		Host.Run(2);
 		Assert.True(car.rigidbody.velocity.magnitude < 0.1f);
+		Host.Run(2);
+		Assert.True(Mathf.Abs(Mathf.DeltaAngle(car.transform.eulerAngles.y, Get("Main Camera").transform.eulerAngles.y)) < 5);
 	}
 
 	static float Jump(GameObject car)

@@ -108,12 +108,14 @@ public class ScoresTests : GameTest
 	}
 
 	[Fact, System.Runtime.Versioning.UnsupportedOSPlatform("windows")]
-	public void Posted_score_carries_the_machine_id_from_ifconfig_on_os_x_and_none_on_linux()
+	public void Posted_score_carries_the_machine_id_from_ifconfig_on_os_x_and_none_on_linux_or_unlabelled_windows()
 	{
 		string dir = Directory.CreateTempSubdirectory().FullName, path = Environment.GetEnvironmentVariable("PATH");
 		string ifconfig = Path.Combine(dir, "ifconfig"), file = Path.Combine(dir, "scores.txt");
 		File.WriteAllText(ifconfig, "#!/bin/sh\necho 'en0: flags=8863<UP>'\nprintf '\\tether 00:11:22:33:44:55 \\n'\necho '\tinet 10.0.0.2'\n");
 		File.SetUnixFileMode(ifconfig, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+		File.Copy(ifconfig, Path.Combine(dir, "ipconfig"));
+		File.WriteAllText(Path.Combine(dir, "ipconfig"), "#!/bin/sh\necho 'Physische Adresse . . . : 00-11-22-33-44-55'\n");
 		Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
 		try
 		{
@@ -123,9 +125,12 @@ public class ScoresTests : GameTest
 			Title("crazy", 1);
 			Application.platform = RuntimePlatform.LinuxPlayer;
 			Title("crazy", 1);
+			Application.platform = RuntimePlatform.WindowsPlayer;
+			Title("crazy", 1);
 			string[] posts = File.ReadAllLines(file);
 			Assert.EndsWith("\t001122334455", posts[0]);
 			Assert.EndsWith("\t", posts[1]);
+			Assert.EndsWith("\t", posts[2]);
 		}
 		finally { Environment.SetEnvironmentVariable("PATH", path); Directory.Delete(dir, true); }
 	}
