@@ -113,9 +113,9 @@ public class ScoresTests : GameTest
 		string dir = Directory.CreateTempSubdirectory().FullName, path = Environment.GetEnvironmentVariable("PATH");
 		string ifconfig = Path.Combine(dir, "ifconfig"), file = Path.Combine(dir, "scores.txt");
 		File.WriteAllText(ifconfig, "#!/bin/sh\necho 'en0: flags=8863<UP>'\nprintf '\\tether 00:11:22:33:44:55 \\n'\necho '\tinet 10.0.0.2'\n");
-		File.SetUnixFileMode(ifconfig, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
-		File.Copy(ifconfig, Path.Combine(dir, "ipconfig"));
 		File.WriteAllText(Path.Combine(dir, "ipconfig"), "#!/bin/sh\necho 'Physische Adresse . . . : 00-11-22-33-44-55'\n");
+		foreach (string command in new[] { ifconfig, Path.Combine(dir, "ipconfig") })
+			File.SetUnixFileMode(command, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
 		Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
 		try
 		{
