@@ -165,14 +165,13 @@ public partial class Car : MonoBehaviour
 		{
 			if (GameManager.can_start)
 			{
-/// CarSfx --------------
 				if (Input.GetButtonDown("reset") && !GameManager.resetting && Input.GetButtonDown("reset") && Time.fixedTime > nextReset && !offGround)
 				{
 					transform.position = transform.position + new Vector3 (0,.35f,0);
 					z_ang = 0;
-					Vector3 temp = transform.eulerAngles;
-					temp.z = z_ang;
-					transform.eulerAngles = temp;
+					Vector3 eulerAngles = transform.eulerAngles;
+					eulerAngles.z = z_ang;
+					transform.eulerAngles = eulerAngles;
 					nextReset = (Time.fixedTime + 1);
 					GameManager.resetting = true;
 				}
@@ -214,14 +213,13 @@ public partial class Car : MonoBehaviour
 					{
 						// Exhaust particles are pushed backward at half the torque, only for car
 						// choice 1.
-						float tempZ = motorTorque / 2 * -1;
-						Vector3 tempTemp2492 = exhaust_r.localVelocity;
-						tempTemp2492.z = tempZ;
-						exhaust_r.localVelocity = tempTemp2492;
-						float tempTemp2491 = tempZ;
-						Vector3 tempTemp2493 = exhaust_l.localVelocity;
-						tempTemp2493.z = tempTemp2491;
-						exhaust_l.localVelocity = tempTemp2493;
+						float exhaustZ = motorTorque / 2 * -1;
+						Vector3 exhaustVelocityR = exhaust_r.localVelocity;
+						exhaustVelocityR.z = exhaustZ;
+						exhaust_r.localVelocity = exhaustVelocityR;
+						Vector3 exhaustVelocityL = exhaust_l.localVelocity;
+						exhaustVelocityL.z = exhaustZ;
+						exhaust_l.localVelocity = exhaustVelocityL;
 					}
 				}
 				else
@@ -274,8 +272,8 @@ public partial class Car : MonoBehaviour
 						{
 							// Braking moves velocity 5·Δt of the way to zero each step; the squeal
 							// volume follows the remaining speed and stops below 1.
-							rigidbody.velocity = Vector3.Lerp(rigidbody.velocity, new Vector3 (0,0,0), Time.deltaTime * 5);
-							float dis = Vector3.Distance(rigidbody.velocity, new Vector3 (0,0,0));
+							rigidbody.velocity = Vector3.Lerp(rigidbody.velocity, Vector3.zero, Time.deltaTime * 5);
+							float dis = Vector3.Distance(rigidbody.velocity, Vector3.zero);
 							audio_brakes.audio.volume = dis;
 							if (!audio_brakes.audio.isPlaying && dis > 1 && GameManager.instance.can_sfx())
 							{

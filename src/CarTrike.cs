@@ -164,19 +164,19 @@ public partial class CarTrike : MonoBehaviour
 					// to the level's heading in degrees.
 					switch (GameManager.env_choice)
 					{
-						case 1: transform.root.position = new Vector3(22.75653f*-1,33.09817f,20.30738f);
+						case 1: transform.root.position = new Vector3(-22.75653f,33.09817f,20.30738f);
 						break;
-						case 2: transform.root.position = new Vector3(37.47677f,13.43068f,11.34951f); float angle2 = 261.0852f; Vector3 qtnA = transform.root.eulerAngles; qtnA.y = angle2; transform.root.eulerAngles = qtnA;
+						case 2: transform.root.position = new Vector3(37.47677f,13.43068f,11.34951f); Vector3 angles2 = transform.root.eulerAngles; angles2.y = 261.0852f; transform.root.eulerAngles = angles2;
 						break;
-						case 3: transform.root.position = new Vector3(0.9911242f*-1,13.64527f,28.97608f*-1); float angle3 = 45.42066f; Vector3 qtnB = transform.root.eulerAngles; qtnB.y = angle3; transform.root.eulerAngles = qtnB;
+						case 3: transform.root.position = new Vector3(-0.9911242f,13.64527f,-28.97608f); Vector3 angles3 = transform.root.eulerAngles; angles3.y = 45.42066f; transform.root.eulerAngles = angles3;
 						break;
-						case 4: transform.root.position = new Vector3(7.778069f,8.30661f,32.73332f); float angle4 = 185.6572f; Vector3 qtnC = transform.root.eulerAngles; qtnC.y = angle4; transform.root.eulerAngles = qtnC;
+						case 4: transform.root.position = new Vector3(7.778069f,8.30661f,32.73332f); Vector3 angles4 = transform.root.eulerAngles; angles4.y = 185.6572f; transform.root.eulerAngles = angles4;
 						break;
-						case 5: transform.root.position = new Vector3(2.88f*-1,61,1.564f*-1); float angle5 = 261.0852f; Vector3 qtnD = transform.root.eulerAngles; qtnD.y = angle5; transform.root.eulerAngles = qtnD;
+						case 5: transform.root.position = new Vector3(-2.88f,61,-1.564f); Vector3 angles5 = transform.root.eulerAngles; angles5.y = 261.0852f; transform.root.eulerAngles = angles5;
 						break;
-						case 6: transform.root.position = new Vector3(53.171f*-1,96.474f,23.525f); float angle6 = 45.42066f; Vector3 qtnE = transform.root.eulerAngles; qtnE.y = angle6; transform.root.eulerAngles = qtnE;
+						case 6: transform.root.position = new Vector3(-53.171f,96.474f,23.525f); Vector3 angles6 = transform.root.eulerAngles; angles6.y = 45.42066f; transform.root.eulerAngles = angles6;
 						break;
-						case 7: transform.root.position = new Vector3(-51,86.152f,6.7f); float angle7 = 106; Vector3 qtnF = transform.root.eulerAngles; qtnF.y = angle7; transform.root.eulerAngles = qtnF;
+						case 7: transform.root.position = new Vector3(-51,86.152f,6.7f); Vector3 angles7 = transform.root.eulerAngles; angles7.y = 106; transform.root.eulerAngles = angles7;
 						break;
 					}
 
@@ -261,9 +261,9 @@ public partial class CarTrike : MonoBehaviour
 						{
 							// Braking bleeds off velocity exponentially; the skid sound volume
 							// follows speed and cuts out below 1 unit per second.
-							rigidbody.velocity = Vector3.Lerp (rigidbody.velocity, new Vector3 (0,0,0), Time.deltaTime * 5);
+							rigidbody.velocity = Vector3.Lerp (rigidbody.velocity, Vector3.zero, Time.deltaTime * 5);
 
-							float skidVol = Vector3.Distance(rigidbody.velocity, new Vector3 (0,0,0));
+							float skidVol = Vector3.Distance(rigidbody.velocity, Vector3.zero);
 							audio_brakes.audio.volume = skidVol;
 
 							//play skid sound when full volume
