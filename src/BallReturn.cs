@@ -12,7 +12,7 @@ public class BallReturn : MonoBehaviour
 	public virtual void OnTriggerEnter (Collider other)
 	{
 		if ( other.name.IndexOf("Pinball") > -1 ){
-			other.transform.position = new Vector3(26.3213f*-1,6.224166f*-1,43.32477f);
+			other.transform.position = new Vector3(-26.3213f,-6.224166f,43.32477f);
 		}
 	}
 }

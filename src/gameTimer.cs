@@ -135,12 +135,12 @@ public class gameTimer : MonoBehaviour
 	{
 		switch (GameManager.env_choice)
 		{
-			case 1: return new Vector3(22.75653f*-1,33.09817f,20.30738f);
+			case 1: return new Vector3(-22.75653f,33.09817f,20.30738f);
 			case 2: return new Vector3(37.47677f,13.43068f,11.34951f);
-			case 3: return new Vector3(0.9911242f*-1,13.64527f,28.97608f*-1);
+			case 3: return new Vector3(-0.9911242f,13.64527f,-28.97608f);
 			case 4: return new Vector3(7.778069f,8.30661f,32.73332f);
-			case 5: return new Vector3(2.88f*-1,61,1.564f*-1);
-			case 6: return new Vector3(53.171f*-1,96.474f,23.525f);
+			case 5: return new Vector3(-2.88f,61,-1.564f);
+			case 6: return new Vector3(-53.171f,96.474f,23.525f);
 			case 7: return new Vector3(-51,86.152f,6.7f);
 		}
 		return Vector3.zero;

@@ -38,7 +38,7 @@ namespace CompilerGenerated
 			default:
 				return Yield(3, new WaitForSeconds(1));
 			}
-			if (_self.gate.transform.position.y > 0.5f * -1 && _self.___lever())
+			if (_self.gate.transform.position.y > -0.5f && _self.___lever())
 			{
 				// The gate sound starts only when sound effects are allowed and it is not already
 				// playing.

@@ -48,9 +48,9 @@ namespace CompilerGenerated
 				{
 					// The stop is at -1.319 while the target is -1.32, because Lerp only
 					// approaches its target and would never reach it exactly.
-					if (_self.transform.localPosition.x > 1.319f * -1)
+					if (_self.transform.localPosition.x > -1.319f)
 					{
-						_downX = Mathf.Lerp(_self.transform.localPosition.x, 1.32f * -1, Time.deltaTime * _self.___smoothTime());
+						_downX = Mathf.Lerp(_self.transform.localPosition.x, -1.32f, Time.deltaTime * _self.___smoothTime());
 						_downXPosition = _self.transform.localPosition;
 						_downXPosition.x = _downX;
 						_self.transform.localPosition = _downXPosition;

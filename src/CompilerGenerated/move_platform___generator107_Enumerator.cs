@@ -59,9 +59,9 @@ namespace CompilerGenerated
 				_self.___smoothTime(0.01f);
 			}
 			// The stop is at -22.09 with a target of -22.1, for the same reason.
-			if (_self.transform.localPosition.z > 22.09f * -1)
+			if (_self.transform.localPosition.z > -22.09f)
 			{
-				_outZ = Mathf.Lerp(_self.transform.localPosition.z, 22.1f * -1, Time.deltaTime * _self.___smoothTime());
+				_outZ = Mathf.Lerp(_self.transform.localPosition.z, -22.1f, Time.deltaTime * _self.___smoothTime());
 				_outPosition = _self.transform.localPosition;
 				_outPosition.z = _outZ;
 				_self.transform.localPosition = _outPosition;
