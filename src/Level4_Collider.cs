@@ -14,13 +14,13 @@ public	class Level4_Collider : UnityEngine.MonoBehaviour
 			int punch = -20;
 			// The velocity of the hit object's root rigidbody is set to -20 on z, and then to 10
 			// on y, keeping x.
-			UnityEngine.Vector3 var = collision.transform.root.rigidbody.velocity;
-			var.z = punch;
-			collision.transform.root.rigidbody.velocity = var;
+			Vector3 punchVelocity = collision.transform.root.rigidbody.velocity;
+			punchVelocity.z = punch;
+			collision.transform.root.rigidbody.velocity = punchVelocity;
 			int up = 10;
-			UnityEngine.Vector3 vary = collision.transform.root.rigidbody.velocity;
-			vary.y = up;
-			collision.transform.root.rigidbody.velocity = vary;
+			Vector3 upVelocity = collision.transform.root.rigidbody.velocity;
+			upVelocity.y = up;
+			collision.transform.root.rigidbody.velocity = upVelocity;
 			padd.paddles = false;
 		}
 	}

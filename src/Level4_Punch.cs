@@ -9,7 +9,7 @@ public	class Level4_Punch : UnityEngine.MonoBehaviour
 	public void Start()
 	{
 		// Pins the puncher to a fixed world position at start.
-		transform.position = new Vector3(26.43706f * -1, 6.104779f * -1, 52.62513f);
+		transform.position = new Vector3(-26.43706f, -6.104779f, 52.62513f);
 	}
 	
 	public void OnTriggerEnter(UnityEngine.Collider other)
@@ -17,9 +17,9 @@ public	class Level4_Punch : UnityEngine.MonoBehaviour
 		transform.root.animation.Play();
 		// z velocity is overwritten to -50 whatever the car's current speed.
 		int punch = -50;
-		UnityEngine.Vector3 var = other.transform.root.rigidbody.velocity;
-		var.z = punch;
-		other.transform.root.rigidbody.velocity = var;
+		Vector3 velocity = other.transform.root.rigidbody.velocity;
+		velocity.z = punch;
+		other.transform.root.rigidbody.velocity = velocity;
 	}
 	
 	public void move_puncher(object m)

@@ -47,18 +47,18 @@ public class Level7_Lever : MonoBehaviour {
 	public IEnumerator openGate () {
 		yield return new WaitForSeconds(1.1f);
 		float angle = 90.0f;
-		bool doygo = false;
+		bool playGate = false;
     	while (true) {
     	
         	// The gate animation starts one frame after the lever angle drops below 15, then the
         	// loop exits.
-        	if (doygo) {
+        	if (playGate) {
         		gate.animation.Play("gate_Open");
         		break;
         	}
         	angle -= Time.deltaTime*90;
       		leverGO.transform.rotation = Quaternion.EulerAngles(angle/6, 0, 0);
-    	  	if (angle < 15) doygo = true;
+    	  	if (angle < 15) playGate = true;
     	yield return null;
     	}
     	// lever flips only after the motion ends, so the next trigger runs the opposite direction.
@@ -70,16 +70,16 @@ public class Level7_Lever : MonoBehaviour {
 	public IEnumerator closeGate () {
 		yield return new WaitForSeconds(0.83f);
 		float angle = 0.0f;
-		bool doygo = true;
+		bool playGate = true;
     	while (true) {
         	// gate_Close is played every frame until the angle passes 85. The loop ends once it
         	// passes 90.
-        	if (doygo) {
+        	if (playGate) {
         		gate.animation.Play("gate_Close");
         	}
         	angle += Time.deltaTime*90;
       		leverGO.transform.rotation = Quaternion.EulerAngles(angle/6, 0, 0);
-    	  	if (angle > 85) doygo = false;
+    	  	if (angle > 85) playGate = false;
     	  	if (angle > 90) break;
     	yield return null;
     	}

@@ -17,11 +17,10 @@ public	class Platform_04 : UnityEngine.MonoBehaviour
 		}
 		while (true)
 		{
-			Vector3 spd;
-			spd = transform.position;
+			Vector3 position = transform.position;
 			// Sinks 0.01 units a second for good, since the loop never ends.
-			spd.y -= smoothTime * Time.deltaTime;
-			transform.position = spd;
+			position.y -= smoothTime * Time.deltaTime;
+			transform.position = position;
 			yield return null;
 		}
 	}
