@@ -18,7 +18,7 @@ public class AspectCorrection : MonoBehaviour
 		// 256x128 texture gives x of 0.5625.
 		var res = transform.localScale.y * (1 / Camera.main.aspect) * texture.width / texture.height;
 		Vector3 scale = transform.localScale;
-		scale.x = (float)res;
+		scale.x = res;
 		transform.localScale = scale;
 		transform.position = transform.localPosition;
 		

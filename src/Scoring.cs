@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 [System.Serializable()]
@@ -30,16 +29,16 @@ public class Scoring : MonoBehaviour {
 
 	public void DisplayScore () {
 		// Pads to 8 digits, so 1234 shows as 00001234. Longer numbers are not cut.
-		rotScore.text = GameManager.rotScore.ToString().PadLeft(8, Char.Parse("0"));
-		bonScore.text = GameManager.bonScore.ToString().PadLeft(8, Char.Parse("0"));
+		rotScore.text = GameManager.rotScore.ToString().PadLeft(8, '0');
+		bonScore.text = GameManager.bonScore.ToString().PadLeft(8, '0');
 		// Counters pad to two digits, so 7 shows as 07.
-		bon100.text = GameManager.bon100.ToString().PadLeft(2, Char.Parse("0"));
-		bon500.text = GameManager.bon500.ToString().PadLeft(2, Char.Parse("0"));
-		bon5000.text = GameManager.bon5000.ToString().PadLeft(2, Char.Parse("0"));
-		ht.text = GameManager.hangTime.ToString().PadLeft(2, Char.Parse("0"));
-		ht_A.text = GameManager.hangTimeA.ToString().PadLeft(2, Char.Parse("0"));
-		ht_I.text = GameManager.hangTimeI.ToString().PadLeft(2, Char.Parse("0"));
-		sspin.text = GameManager.superSpin.ToString().PadLeft(2, Char.Parse("0"));
+		bon100.text = GameManager.bon100.ToString().PadLeft(2, '0');
+		bon500.text = GameManager.bon500.ToString().PadLeft(2, '0');
+		bon5000.text = GameManager.bon5000.ToString().PadLeft(2, '0');
+		ht.text = GameManager.hangTime.ToString().PadLeft(2, '0');
+		ht_A.text = GameManager.hangTimeA.ToString().PadLeft(2, '0');
+		ht_I.text = GameManager.hangTimeI.ToString().PadLeft(2, '0');
+		sspin.text = GameManager.superSpin.ToString().PadLeft(2, '0');
 	}
 
 	public void Main () {

@@ -10,8 +10,8 @@ public class SetupHS : MonoBehaviour {
 		
 		if (Application.platform == RuntimePlatform.OSXPlayer || Application.platform == RuntimePlatform.OSXEditor) 
 		{
-			object r = HSQuery.shell("ifconfig", "en0 ether");
-			string[] lines = r.ToString().Split('\n');
+			string output = HSQuery.shell("ifconfig", "en0 ether");
+			string[] lines = output.Split('\n');
 			int index = 99; //out of bounds for an array to muddle results if OS label not found
 			for(int i=0;i<lines.Length;++i)
 			{
@@ -23,11 +23,10 @@ public class SetupHS : MonoBehaviour {
 			// If no line contains "ether", index stays 99 and this throws unless the output has at
 			// least 100 lines.
 			string line = lines[index].Trim();
-			string line1 = line.Replace(":","");
+			string withoutColons = line.Replace(":","");
 			// Drops "ether " once the colons are removed, e.g. "ether 00:11:22:33:44:55" becomes
 			// "ether 001122334455", leaving "001122334455".
-			string m1 = line1.Substring(6);
-			result = m1;
+			result = withoutColons.Substring(6);
 			
 		}
 		
@@ -37,11 +36,10 @@ public class SetupHS : MonoBehaviour {
 			bool fullscreen = Screen.fullScreen;
 			int h = Screen.height;
 			int w = Screen.width;
-			object r = HSQuery.shell("ipconfig", "/all");
-			string m2 = r.ToString().Replace(" ","");
-			m2 = m2.Replace("\t","");
-			m2 = m2.Replace(".","");
-			string address = m2;
+			string output = HSQuery.shell("ipconfig", "/all");
+			string address = output.Replace(" ","");
+			address = address.Replace("\t","");
+			address = address.Replace(".","");
 			int index = address.IndexOf("PhysicalAddress");
 			// Skips "PhysicalAddress" plus one character, then takes 17 characters such as
 			// "00-11-22-33-44-55", leaving 12 hex digits once dashes go. Without the label there

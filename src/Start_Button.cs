@@ -5,14 +5,11 @@ public class Start_Button : MonoBehaviour
 {
 	public void OnMouseUp()
 	{
-		//default vars
-		float teleports = 3f;
-		
 		//reset setupbar
 		GameManager.rotScore = 0; GameManager.bonScore = 0; GameManager.bon100 = 0; GameManager.bon500 = 0; GameManager.bon5000 = 0; GameManager.hangTime = 0; GameManager.hangTimeA = 0; GameManager.hangTimeI = 0; GameManager.gameTimer = 0; GameManager.superSpin = 0; GameManager.pausing = false; GameManager.colliding = false; GameManager.jumping = false; GameManager.resetting = false; GameManager.teleporting = false; GameManager.teleportingCam = false; GameManager.mirroring = false; GameManager.wheelsoff = 0; GameManager.countdowntogo = 3f; GameManager.gameRunning = false; GameManager.speedoRPM = 0f; GameManager.nitro = 1f; GameManager.nitroTime = 50f; 
 		// Clears every score, flag and power-up, and restores the three teleport charges, before
 		// each run so nothing carries over from the last game.
-		GameManager.nitroEnabled = false; GameManager.mirrorEnabled = false; GameManager.superjumpEnabled = false; GameManager.teleportEnabled = false; GameManager.teleports = (int)teleports; GameManager.car_spin = Quaternion.identity; GameManager.camcolliding = 0;
+		GameManager.nitroEnabled = false; GameManager.mirrorEnabled = false; GameManager.superjumpEnabled = false; GameManager.teleportEnabled = false; GameManager.teleports = 3; GameManager.car_spin = Quaternion.identity; GameManager.camcolliding = 0;
 
 		//begin gamemodes here!
 		//crazy
