@@ -78,14 +78,14 @@ public class SmoothFollow : MonoBehaviour {
 	    
 	    // Set the position of the camera on the x-z plane to:
 	    // distance meters behind the target
-	    Vector3 lookAside = target.position;
+	    Vector3 wantedPosition = target.position;
 	    // lookAt keeps the target position from before targetHeight is added.
-	    Vector3 lookAt = lookAside;
-	    lookAside.y += targetHeight;
-	    lookAside -= currentRotation * Vector3.forward * distance;
+	    Vector3 lookAt = wantedPosition;
+	    wantedPosition.y += targetHeight;
+	    wantedPosition -= currentRotation * Vector3.forward * distance;
 	    		// Position eases toward the point behind the target. Its height is then
 	    		// overwritten by the separately damped value.
-	    		transform.position = Vector3.Lerp (transform.position, lookAside, Time.deltaTime * 6);
+	    		transform.position = Vector3.Lerp (transform.position, wantedPosition, Time.deltaTime * 6);
 	    // Set the height of the camera
 	    Vector3 cameraPosition = transform.position;
 	    cameraPosition.y = currentHeight;

@@ -66,10 +66,10 @@ public class WheelTrike : MonoBehaviour {
 			float hitFraction = 1 - hit.distance / (suspensionRange + wheelRadius);
 			
 			Vector3 suspensionAcceleration = -direction * hitFraction * suspensionForce;
-			Vector3 localVelocityXZ = transform.InverseTransformDirection(pointVelocity);
+			Vector3 localVelocity = transform.InverseTransformDirection(pointVelocity);
 			// Only local vertical velocity is kept, so damping works against bounce alone.
-			localVelocityXZ.z = localVelocityXZ.x = 0;
-			Vector3 suspensionDampering = transform.TransformDirection(localVelocityXZ) * -suspensionDamp;
+			localVelocity.z = localVelocity.x = 0;
+			Vector3 suspensionDampering = transform.TransformDirection(localVelocity) * -suspensionDamp;
 			/*--- end Suspension --------*/
 			
 			
@@ -79,7 +79,7 @@ public class WheelTrike : MonoBehaviour {
 			float targetFriction = Mathf.Lerp(forwardFriction, forwardSlipFriction, forwardSlip * forwardSlip);
 			// compressionFrictionFactor 0 ignores compression, and 1 scales friction fully by
 			// hitFraction.
-			targetFriction = Mathf.Lerp(targetFriction, targetFriction * hitFraction * 1, compressionFrictionFactor);
+			targetFriction = Mathf.Lerp(targetFriction, targetFriction * hitFraction, compressionFrictionFactor);
 			
 			// A frictionSmoothing of 0 or less applies the target friction at once.
 			if(frictionSmoothing > 0)
@@ -98,7 +98,7 @@ public class WheelTrike : MonoBehaviour {
 			/*--- Sideways Forces --------*/
 			float rightWheelSpeed = transform.InverseTransformDirection(pointVelocity).x;
 			float targetSideFriction = Mathf.Lerp(sidewaysFriction, sidewaysSlipFriction, sideSlip * sideSlip);
-			targetSideFriction = Mathf.Lerp(targetSideFriction, targetSideFriction * hitFraction * 1, compressionFrictionFactor);
+			targetSideFriction = Mathf.Lerp(targetSideFriction, targetSideFriction * hitFraction, compressionFrictionFactor);
 			
 			if(frictionSmoothing > 0)
 				usedSideFriction = Mathf.Lerp(usedSideFriction, targetSideFriction, Time.fixedDeltaTime / frictionSmoothing);
@@ -109,10 +109,10 @@ public class WheelTrike : MonoBehaviour {
 			
 			sideSlip = Mathf.Lerp(rightAcceleration.magnitude / sidewaysSlipForce, rightWheelSpeed / sidewaysSlipVelocity, sidewaysStiffnessFactor);
 			
-			localVelocityXZ = transform.InverseTransformDirection(pointVelocity);
+			localVelocity = transform.InverseTransformDirection(pointVelocity);
 			// Only sideways local velocity is kept for the lateral damping.
-			localVelocityXZ.z = localVelocityXZ.y = 0;
-			Vector3 rightLocalVelocityDampering = transform.TransformDirection(localVelocityXZ) * -sidewaysDamp;
+			localVelocity.z = localVelocity.y = 0;
+			Vector3 rightLocalVelocityDampering = transform.TransformDirection(localVelocity) * -sidewaysDamp;
 			/*--- end Sideways --------*/
 			
 			
